@@ -442,6 +442,7 @@ public class GameManager : MonoBehaviour
             // The pause panel may have set timeScale to 0, and WaitForSeconds in the coroutine
             // would never finish at scale 0.
             Time.timeScale = 1;//inerror craft kaya binalik to
+            PlayerPrefs.SetInt("BackButton", -1);
             hero.isHeroDead = false;
             myLevelUIManager.panelLevelFailed.transform.GetChild(0).GetComponent<Animator>().SetTrigger("Reverse");
             StartCoroutine(DelayOnClickCheckPoint(gemcount));
@@ -621,6 +622,7 @@ public class GameManager : MonoBehaviour
         // Cleared only after the countdown, so LevelFailedDelay can build the failed panel again
         // if the hero dies again.
         isLevelFailed = false;
+        PlayerPrefs.SetInt("BackButton", 8);
     }
 
     public void GemsPurchase(int totGems)

@@ -30,7 +30,7 @@ public class MainMenuUIManager : MonoBehaviour
     public Image[] lockPic;
     public Sprite FinishedSubImage;
     public Slider settingsBgmSlider, settingsSfxSlider;
-    public ChapterAudioManager audioManager;
+    public ArmorySoundManager audioManager;
     public SubChapterSelection subchapterSelectionManager;
     public GameObject panelInApp;
     public MainChapterAnims mainChapterAnims;
@@ -98,6 +98,11 @@ public class MainMenuUIManager : MonoBehaviour
     {
         mainChapterAnims.InitPopupContinuePanel();
         PlayerPrefs.SetInt("InitPopup", 1);
+    }
+
+    void OpenInitPopupPanel()
+    {
+        panelInitPopup.SetActive(true);
     }
 
     void OpenArmoryPopupPanel()

@@ -1,0 +1,254 @@
+// Stand-in for the Unity engine: the object model (Object with its fake null, GameObject,
+// Component, Behaviour, MonoBehaviour). The lifecycle is driven by Engine.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum HideFlags { None }
+
+	public class Object
+	{
+		static int nextId = 1;
+		internal int instanceId = nextId++;
+		internal bool destroyed;
+		string objName = "";
+
+		public virtual string name { get { return objName; } set { objName = value; } }
+		public HideFlags hideFlags { get; set; }
+		public int GetInstanceID() { return instanceId; }
+
+		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
+		public static implicit operator bool(Object o) { return !IsNull(o); }
+		public static bool operator ==(Object a, Object b)
+		{
+			bool an = IsNull(a), bn = IsNull(b);
+			if (an || bn) return an && bn;
+			return ReferenceEquals(a, b);
+		}
+		public static bool operator !=(Object a, Object b) { return !(a == b); }
+		public override bool Equals(object o) { return ReferenceEquals(this, o); }
+		public override int GetHashCode() { return instanceId; }
+		public override string ToString() { return name + " (" + GetType().Name + ")"; }
+
+		internal Object ShallowCopy() { Object o = (Object)MemberwiseClone(); o.instanceId = nextId++; o.destroyed = false; return o; }
+
+		public static void Destroy(Object obj) { Destroy(obj, 0f); }
+		public static void Destroy(Object obj, float t) { if (obj) Engine.ScheduleDestroy(obj, t); }
+		public static void DestroyImmediate(Object obj) { if (obj) Engine.DestroyNow(obj); }
+		public static void DontDestroyOnLoad(Object target)
+		{
+			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+			if (go) go.transform.root.gameObject.keepOnLoad = true;
+		}
+
+		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null, null, false); }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, position, rotation, null, false); }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Engine.Clone(original, position, rotation, parent, true); }
+		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Clone(original, null, null, parent, false); }
+		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Engine.Clone(original, null, null, parent, worldPositionStays); }
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation, null, false); }
+
+		public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
+		public static Object FindObjectOfType(Type type) { return Engine.ActiveObjects(type).FirstOrDefault(); }
+		public static T[] FindObjectsOfType<T>() where T : Object { return Engine.ActiveObjects(typeof(T)).Cast<T>().ToArray(); }
+	}
+
+	public sealed class GameObject : Object
+	{
+		internal readonly List<Component> components = new List<Component>();
+		internal bool keepOnLoad;
+		bool active = true;
+		Transform tr;
+
+		public string tag = "Untagged";
+		public int layer;
+		public Transform transform { get { return tr; } }
+		public GameObject gameObject { get { return this; } }
+		public bool activeSelf { get { return active; } }
+		public bool activeInHierarchy { get { return active && (tr.parent == null || tr.parent.gameObject.activeInHierarchy); } }
+		public bool isStatic { get; set; }
+
+		public GameObject() : this("New Game Object") { }
+		public GameObject(string name, params Type[] types)
+		{
+			this.name = name;
+			tr = new Transform();
+			tr.go = this;
+			components.Add(tr);
+			Engine.Register(this);
+			foreach (Type t in types) AddComponent(t);
+		}
+		internal GameObject(string name, Transform copyFrom)
+		{
+			this.name = name;
+			tr = new Transform();
+			tr.go = this;
+			tr.CopyLocal(copyFrom);
+			components.Add(tr);
+			Engine.Register(this);
+		}
+		internal void SetActiveRaw(bool v) { active = v; }
+
+		public void SetActive(bool value)
+		{
+			if (value == active) return;
+			var before = Engine.Subtree(this).Where(g => g.activeInHierarchy).ToList();
+			active = value;
+			if (!value) { foreach (GameObject g in before) Engine.Deactivated(g); }
+			else { foreach (GameObject g in Engine.Subtree(this)) if (g.activeInHierarchy && !before.Contains(g)) Engine.Activated(g); }
+		}
+
+		public bool CompareTag(string t) { return tag == t; }
+
+		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+		public Component AddComponent(Type type)
+		{
+			if (typeof(Transform).IsAssignableFrom(type))
+			{
+				// A UI object's RectTransform takes the place of its Transform.
+				var rt = (Transform)Activator.CreateInstance(type, true);
+				rt.go = this;
+				rt.CopyLocal(tr);
+				Transform p = tr.parent;
+				foreach (Transform ch in tr.children.ToArray()) ch.SetParentRaw(rt);
+				tr.children.Clear();
+				if (p != null) { p.children[p.children.IndexOf(tr)] = rt; rt.SetParentField(p); }
+				components[components.IndexOf(tr)] = rt;
+				tr = rt;
+				return rt;
+			}
+			Component c = (Component)Activator.CreateInstance(type, true);
+			c.go = this;
+			components.Add(c);
+			Engine.ComponentAdded(c);
+			return c;
+		}
+
+		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
+		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
+		public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
+		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>(false).FirstOrDefault(); }
+		public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
+		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		{
+			return Engine.Subtree(this).Where(g => includeInactive || g.activeInHierarchy)
+				.SelectMany(g => g.components).Where(c => c is T && !c.destroyed).Cast<T>().ToArray();
+		}
+		public T GetComponentInParent<T>()
+		{
+			for (Transform t = tr; t != null; t = t.parent) { T c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
+			return default(T);
+		}
+
+		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		{
+			bool received = false;
+			foreach (Component c in components.ToArray())
+				if (c is MonoBehaviour && !c.destroyed) received |= Engine.CallWithArg((MonoBehaviour)c, methodName, value);
+			if (!received && options == SendMessageOptions.RequireReceiver)
+				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
+		}
+		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		{
+			foreach (GameObject g in Engine.Subtree(this).ToList()) if (g.activeInHierarchy) g.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
+		}
+
+		public static GameObject Find(string name)
+		{
+			if (name.Contains("/"))
+			{
+				string[] parts = name.Trim('/').Split('/');
+				foreach (GameObject root in Engine.Roots())
+					if (root.name == parts[0] && root.activeInHierarchy)
+					{
+						Transform t = parts.Length == 1 ? root.transform : root.transform.Find(string.Join("/", parts.Skip(1)));
+						if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+					}
+				return null;
+			}
+			return Engine.AllObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+		}
+		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
+		public static GameObject FindGameObjectWithTag(string tag) { return Engine.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
+		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
+	}
+
+	public class Component : Object
+	{
+		internal GameObject go;
+		public GameObject gameObject { get { return go; } }
+		public Transform transform { get { return go.transform; } }
+		public string tag { get { return go.tag; } set { go.tag = value; } }
+		public override string name { get { return go.name; } set { go.name = value; } }
+		public bool CompareTag(string t) { return go.tag == t; }
+		public T GetComponent<T>() { return go.GetComponent<T>(); }
+		public Component GetComponent(Type type) { return go.GetComponent(type); }
+		public Component GetComponent(string type) { return go.GetComponent(type); }
+		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
+		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
+		public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
+		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
+		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
+		public void SendMessage(string methodName) { go.SendMessage(methodName); }
+		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
+		public void BroadcastMessage(string methodName, object value = null) { go.BroadcastMessage(methodName, value); }
+	}
+
+	public class Behaviour : Component
+	{
+		bool isEnabled = true;
+		public bool enabled
+		{
+			get { return isEnabled; }
+			set
+			{
+				if (value == isEnabled) return;
+				isEnabled = value;
+				if (this is MonoBehaviour && go != null) Engine.EnabledChanged((MonoBehaviour)this);
+			}
+		}
+		public bool isActiveAndEnabled { get { return isEnabled && go.activeInHierarchy; } }
+	}
+
+	public class MonoBehaviour : Behaviour
+	{
+		internal bool awoken, started, enableCalled;
+		internal List<Coroutine> coroutines = new List<Coroutine>();
+
+		public bool useGUILayout { get; set; }
+		public static void print(object message) { Debug.Log(message); }
+
+		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
+		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
+		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
+		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
+		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
+		public bool IsInvoking() { return Engine.IsInvoking(this, null); }
+
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
+		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			MethodInfo m = Engine.FindMethod(GetType(), methodName, value == null ? 0 : 1) ?? Engine.FindMethod(GetType(), methodName, 1);
+			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
+			var args = m.GetParameters().Length == 0 ? null : new[] { value };
+			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
+		}
+		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in coroutines.ToArray()) if (c.Holds(routine)) c.Stop(); }
+		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
+		public void StopCoroutine(string methodName) { foreach (Coroutine c in coroutines.ToArray()) if (c.methodName == methodName) c.Stop(); }
+		public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) c.Stop(); }
+	}
+}
