@@ -36,7 +36,9 @@ namespace Example
 		/// <summary>Fills every script's unset fields (see Fill), in creation order.</summary>
 		public static void FillAll()
 		{
-			foreach (MonoBehaviour b in Engine.SceneObjects().SelectMany(g => g.GetComponents<MonoBehaviour>()).ToList()) Fill(b);
+			// The engine's own UI behaviours (Button.targetGraphic...) are not scripts: left as they are.
+			foreach (MonoBehaviour b in Engine.SceneObjects().SelectMany(g => g.GetComponents<MonoBehaviour>())
+				.Where(b => !(b.GetType().Namespace ?? "").StartsWith("UnityEngine")).ToList()) Fill(b);
 		}
 
 		/// <summary>

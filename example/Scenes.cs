@@ -12,9 +12,11 @@ namespace Example
 
 		static Scenes()
 		{
-			AddMenus();
+			AddSplashAndMainMenu();
+			AddChapterSelection();
+			AddArmory();
 			AddLevels();
-			AddOthers();
+			AddCombatAndOlderMenus();
 		}
 
 		/// <summary>Every scene name, in build order.</summary>
@@ -30,8 +32,10 @@ namespace Example
 			return true;
 		}
 
-		static partial void AddMenus();
+		static partial void AddSplashAndMainMenu();
+		static partial void AddChapterSelection();
+		static partial void AddArmory();
 		static partial void AddLevels();
-		static partial void AddOthers();
+		static partial void AddCombatAndOlderMenus();
 	}
 }

@@ -15,8 +15,8 @@ public class AudioManagerScript : MonoBehaviour
 	// Other sources that follow the SFX volume, such as the cinematic hero's; they add themselves.
 	public List<AudioSource> sfxRemain = new List<AudioSource> ();
 
-	// Hero
-	public AudioClip[] runSounds;
+	// Hero. The clip arrays are sized for the indexes the callers use.
+	public AudioClip[] runSounds = new AudioClip[1];
 	public AudioClip moveSound;
 	public AudioClip jumpStartSound;
 	public AudioClip jumpHighSound;
@@ -24,7 +24,7 @@ public class AudioManagerScript : MonoBehaviour
 	public AudioClip slideSound;
 	public AudioClip deathSound;
 	public AudioClip fallSound;
-	public AudioClip[] attackSounds;
+	public AudioClip[] attackSounds = new AudioClip[3];
 
 	// Effects
 	public AudioClip coinSound;
@@ -40,14 +40,14 @@ public class AudioManagerScript : MonoBehaviour
 
 	// Prison villain
 	public AudioClip prisonEnemyRunSound;
-	public AudioClip[] prisonEnemyAttackSounds;
+	public AudioClip[] prisonEnemyAttackSounds = new AudioClip[3];
 	public AudioClip prisonEnemyVictorySound;
 	public AudioClip prisonEnemySlideBreakSound;
 	public AudioClip prisonEnemyJumpSound;
 
 	// Mountain villain
 	public AudioClip mountainEnemyRunSound;
-	public AudioClip[] mountainEnemyJumpSounds;
+	public AudioClip[] mountainEnemyJumpSounds = new AudioClip[2];
 	public AudioClip mountainEnemyDamageSound;
 	public AudioClip mountainEnemyDeathSound;
 

@@ -33,6 +33,8 @@ namespace UnityEngine
 		/// <summary>A fresh engine: no objects, time at zero, input cleared, prefs read again.</summary>
 		public static void Reset()
 		{
+			// The old engine's objects are gone: references kept in statics compare equal to null.
+			foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			objects.Clear(); behaviours.Clear(); pendingAwake.Clear(); invokes.Clear(); destroyQueue.Clear();
 			loadingDepth = 0; fixedAccumulator = 0f; exceptionCount = 0;
 			Time.Reset(); Coroutine.Clear(); Input.Clear(); Application.hasQuit = false; Physics.Reset(); SceneManager.Reset(); PlayerPrefs.Load();

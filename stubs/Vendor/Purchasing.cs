@@ -1,5 +1,5 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing and .Security): the store knows the builder's
-// products and declines every purchase as unpaid; only a test's call to
+// products and, on the frame after a purchase starts, declines it as unpaid; only a test's call to
 // UnityPurchasing.PayNextPurchase() makes the next purchase pay, with a receipt the validator accepts.
 using System;
 using System.Collections;
@@ -224,6 +224,22 @@ namespace UnityEngine.Purchasing
 	{
 		static bool payNext;
 		static int transactions;
+		// A store answers a purchase later, not inside InitiatePurchase: the outcome comes on the next frame.
+		static readonly List<Action> answers = new List<Action>();
+
+		static UnityPurchasing()
+		{
+			Engine.frameStarted += () =>
+			{
+				Action[] due = answers.ToArray();
+				answers.Clear();
+				foreach (Action a in due)
+				{
+					try { a(); }
+					catch (Exception e) { Engine.LogException(e); }
+				}
+			};
+		}
 		internal static readonly Dictionary<string, IPurchaseReceipt> paidReceipts = new Dictionary<string, IPurchaseReceipt>();
 
 		/// <summary>For tests only: the next purchase is paid instead of declined.</summary>
@@ -260,6 +276,11 @@ namespace UnityEngine.Purchasing
 			}
 
 			public void InitiatePurchase(string productId)
+			{
+				answers.Add(() => Answer(productId));
+			}
+
+			void Answer(string productId)
 			{
 				Product product = products.all.FirstOrDefault(p => p.definition.id == productId);
 				if (product == null)
