@@ -42,7 +42,8 @@ namespace Example
 				case "click": Click(a[1], a.Length > 2 ? a[2] : null); Engine.Frame(); break;
 				case "slider": MoveSlider(a[1], float.Parse(a[2], CultureInfo.InvariantCulture)); Engine.Frame(); break;
 				case "swipe": Swipe(a[1]); break;
-				case "tap": Touch(TouchPhase.Began, centre); Touch(TouchPhase.Ended, centre); break;
+				// A finger never lands quite still: the tap moves a pixel or two before it lifts.
+				case "tap": Touch(TouchPhase.Began, centre); Touch(TouchPhase.Moved, centre + new Vector2(2, 2)); Touch(TouchPhase.Ended, centre); break;
 				case "event": SendEvent(a[1], a[2]); Engine.Frame(); break;
 				case "show": Console.Write(Show()); break;
 				case "prefs": foreach (string p in PlayerPrefs.Dump()) Console.WriteLine(p); break;
@@ -115,6 +116,8 @@ namespace Example
 			if (tm != null) sb.Append(" text=\"").Append(tm.text).Append('"');
 			Image i = g.GetComponent<Image>();
 			if (i != null) sb.Append(" image=").Append(i.sprite != null ? i.sprite.name : "none").Append(i.fillAmount < 1f ? " fill=" + i.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) : "");
+			RawImage r = g.GetComponent<RawImage>();
+			if (r != null) sb.Append(" picture=").Append(r.texture != null ? r.texture.width + "x" + r.texture.height : "none");
 			Slider s = g.GetComponent<Slider>();
 			if (s != null) sb.Append(" slider=").Append(s.value.ToString("0.##", CultureInfo.InvariantCulture));
 			Button b = g.GetComponent<Button>();

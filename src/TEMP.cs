@@ -41,7 +41,7 @@ public class TEMP : MonoBehaviour {
         PlayerPrefs.SetInt("TotalCoins", currentCoinsCount);
 
         PlayerPrefs.SetInt ("TempPrizeVal", prizeManager.GemsVal [currentSceneVal - 1]);
-		PlayerPrefs.SetInt ("TempLivesVal", prizeManager.GemsVal [currentSceneVal - 1]);
+		PlayerPrefs.SetInt ("TempLivesVal", prizeManager.LivesVal [currentSceneVal - 1]);
 
 		totalGemsCount.text = currentGemsCount.ToString ();
 		totalLivesCount.text = currentLivesCount.ToString ();
@@ -52,8 +52,8 @@ public class TEMP : MonoBehaviour {
 	{
 		levelSelectionPanel.SetActive (true);
 		gemsCount.text = prizeManager.GemsVal [val].ToString ();
-		livesCount.text = prizeManager.GemsVal [val].ToString ();
-		currentSceneVal += val;        
+		livesCount.text = prizeManager.LivesVal [val].ToString ();
+		currentSceneVal = val + 1;        
     }
 
 	public void PlayScene ()

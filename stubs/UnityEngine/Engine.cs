@@ -33,7 +33,10 @@ namespace UnityEngine
 		/// <summary>A fresh engine: no objects, time at zero, input cleared, prefs read again.</summary>
 		public static void Reset()
 		{
-			// The old engine's objects are gone: references kept in statics compare equal to null.
+			// The old engine's objects are gone, disabled first as when Unity quits (a script
+			// unhooks its static event handlers in OnDisable); references kept in statics compare
+			// equal to null.
+			foreach (MonoBehaviour b in behaviours.ToArray()) if (!b.destroyed) Sleep(b);
 			foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			objects.Clear(); behaviours.Clear(); pendingAwake.Clear(); invokes.Clear(); destroyQueue.Clear();
 			loadingDepth = 0; fixedAccumulator = 0f; exceptionCount = 0;

@@ -85,7 +85,18 @@ namespace UnityEngine
 		public void SetInteger(string name, int value) { parameters[name] = value; }
 		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) ? (int)v : 0; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { state = currentState }; }
-		public void MatchTarget(Vector3 position, Quaternion rotation, AvatarTarget target, MatchTargetWeightMask mask, float startTime, float endTime) { }
+		int matchedEntry = -1;
+		/// <summary>
+		/// No clip to match over: the root is put at once where the match ends (position by its
+		/// weights), once per entry into the current state, as a match is done when its window ends.
+		/// </summary>
+		public void MatchTarget(Vector3 position, Quaternion rotation, AvatarTarget target, MatchTargetWeightMask mask, float startTime, float endTime)
+		{
+			if (matchedEntry == history.Count) return;
+			matchedEntry = history.Count;
+			Vector3 p = transform.position, w = mask.positionXYZWeight;
+			transform.position = new Vector3(p.x + (position.x - p.x) * w.x, p.y + (position.y - p.y) * w.y, p.z + (position.z - p.z) * w.z);
+		}
 	}
 
 	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
