@@ -120,6 +120,8 @@ namespace Example
 			menu.PrisonPanel = Kit.Obj("PrisonPanel", right, active: false);
 			menu.MountainPanel = Kit.Obj("MountainPanel", right, active: false);
 			menu.CastlePanel = Kit.Obj("CastlePanel", right, active: false);
+			// The maps are right panels too: a left button closes an open map.
+			menu.RightPanel = menu.RightPanel.Concat(new[] { menu.PrisonPanel, menu.MountainPanel, menu.CastlePanel }).ToArray();
 		}
 	}
 }

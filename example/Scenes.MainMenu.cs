@@ -14,20 +14,18 @@ namespace Example
 
 		static void BuildMainMenu()
 		{
-			// The menu music (kept across scenes by BGMCont), then the audio manager, so its Start
-			// runs before MainMenu's, which sets the saved volumes.
+			// The menu music (kept across scenes by BGMCont). The audio manager comes after the menu:
+			// Unity does not order their Starts, and both apply the saved volumes.
 			var bgm = Kit.Add<AudioSource>("BGM");
 			bgm.gameObject.AddComponent<BGMCont>();
-			var audio = Kit.Add<MainMenuAudioManager>("AudioManager");
-			audio.MainmenuBGM = bgm;
-			audio.Sfx = audio.gameObject.AddComponent<AudioSource>();
-			audio.rewardSound = audio.gameObject.AddComponent<AudioSource>();
 			Kit.Add<MYGPS>("GPS");
 			Kit.Add<OneSignalNotifi>("OneSignal");
 
 			Transform canvas = Kit.Obj("Canvas").transform;
 			var menu = canvas.gameObject.AddComponent<MainMenu>();
-			menu.bgmManager = bgm;
+			var audio = Kit.Add<MainMenuAudioManager>("AudioManager");
+			audio.Sfx = audio.gameObject.AddComponent<AudioSource>();
+			audio.rewardSound = audio.gameObject.AddComponent<AudioSource>();
 			var ui = canvas.gameObject.AddComponent<UIAnimation>();
 			menu.bg = Kit.Obj("BG", canvas);
 			menu.mainMenuPanel = Kit.Obj("MainMenuPanel", canvas);

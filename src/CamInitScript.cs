@@ -17,14 +17,12 @@ public class CamInitScript : MonoBehaviour {
     void Start()
     {
         myLevelEnd = GameObject.Find("LevelEnd").GetComponent<EndScene>();
-        // A subChapter of exactly 25 matches neither branch, so FlameDust and Snow keep whatever
-        // active state the scene gave them.
         if (myLevelEnd.subChapter < 25)
         {
             FlameDust.SetActive(true);
             Snow.SetActive(false);
         }
-        else if (myLevelEnd.subChapter > 25)
+        else if (myLevelEnd.subChapter > 24)
         {
             FlameDust.SetActive(false);
             Snow.SetActive(true);

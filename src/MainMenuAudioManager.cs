@@ -20,9 +20,7 @@ public class MainMenuAudioManager : MonoBehaviour
 
 	private void Start ()
 	{
-		// With no saved value, GetFloat returns 0 here, unlike the default of 1 that MainMenu
-		// uses.
-		SetSFXSound (PlayerPrefs.GetFloat ("SFX"));
+		SetSFXSound (PlayerPrefs.GetFloat ("SFX", 1));
 	}
 
 	public void SetSFXSound (float val)

@@ -41,7 +41,7 @@ public class MyUIManagerMenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The map panels are not part of RightPanel, so these calls hide only the play panel.
+	/// These calls hide only the play panel; with the maps in RightPanel, a left button closes them.
 	/// </summary>
 	public void PrisonMapOpen()
 	{

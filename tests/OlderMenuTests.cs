@@ -12,6 +12,7 @@ public class OlderMenuTests : GameTest
 		Assert.Equal("10", t.totalLivesCount.text);
 		Assert.Equal("0", t.totalCoinsCount.text);
 		Assert.Equal(50, PlayerPrefs.GetInt("TotalGems"));
+		Assert.Equal(1, PlayerPrefs.GetInt("TempLivesVal")); // level 1's lives, not its 10 gems
 		Run("click TEMP.OpenPrizePanel 3", "click TEMP.OpenPrizePanel 2");
 		Assert.True(t.levelSelectionPanel.activeSelf);
 		Assert.Equal("30", t.gemsCount.text);
@@ -43,5 +44,8 @@ public class OlderMenuTests : GameTest
 		Assert.False(m.PlayRightPanel.activeSelf || m.StoreRightPanel.activeSelf);
 		Assert.True(m.MountainPanel.activeSelf && m.PlayTopPanel.activeSelf);
 		Assert.Contains("MountainPanel", Example.Game.Show());
+		// Another left button closes the open map.
+		Run("click MyUIManagerMenu.StatsLeftPressed");
+		Assert.False(m.MountainPanel.activeSelf);
 	}
 }

@@ -172,6 +172,13 @@ public class VillainTests : GameTest
 	}
 
 	[Fact]
+	public void TheFirstMountainLevelHasSnowNotThePrisonsFlameDust()
+	{
+		Play("M26");
+		Assert.True(Shown("Snow") && !Shown("FlameDust"));
+	}
+
+	[Fact]
 	public void TheHudCoinTurns()
 	{
 		Play("M27");
