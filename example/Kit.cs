@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Example
 {
@@ -25,6 +26,9 @@ namespace Example
 		{
 			return Obj(name, parent, tag).AddComponent<T>();
 		}
+
+		/// <summary>A new object holding a Text.</summary>
+		public static Text Label(string name, Transform parent, string text = "") { Text t = Add<Text>(name, parent); t.text = text; return t; }
 
 		public static GameObject At(this GameObject g, float x, float y, float z) { g.transform.position = new Vector3(x, y, z); return g; }
 

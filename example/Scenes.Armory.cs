@@ -14,7 +14,6 @@ namespace Example
 
 		static void BuildArmory()
 		{
-			Text Label(string name, Transform parent, string text = "") { Text t = Kit.Add<Text>(name, parent); t.text = text; return t; }
 			Image Pic(string name, Transform parent, bool button = false) { Image i = Kit.Add<Image>(name, parent); if (button) i.gameObject.AddComponent<Button>(); return i; }
 			string[] tabNames = { "Outfits", "Upgrades", "Gems", "Gold" };
 
@@ -41,10 +40,10 @@ namespace Example
 			GameObject prize = Kit.Obj("PrizePanel", canvas);
 			prize.AddComponent<Animator>();
 			scene.panelPrize = prize;
-			scene.totGems = Label("Gems", prize.transform);
-			scene.totCoins = Label("Coins", prize.transform);
-			scene.totLives = lives.livesText = Label("Lives", prize.transform);
-			lives.lifeTime = Label("LifeTime", prize.transform);
+			scene.totGems = Kit.Label("Gems", prize.transform);
+			scene.totCoins = Kit.Label("Coins", prize.transform);
+			scene.totLives = lives.livesText = Kit.Label("Lives", prize.transform);
+			lives.lifeTime = Kit.Label("LifeTime", prize.transform);
 
 			scene.heroRotaionArea = Pic("HeroRotationArea", canvas).gameObject;
 			scene.panelSettings = Kit.Obj("SettingsPanel", canvas, active: false);
@@ -55,7 +54,7 @@ namespace Example
 			scene.settingsBgmSlider.onValueChanged.AddListener(v => scene.SetBGMVal());
 			scene.settingsSfxSlider.onValueChanged.AddListener(v => scene.SetSFXVal());
 			Pic("CloseSettings", settings, true);
-			scene.panelLoading = Label("LoadingPanel", canvas, "Loading...").gameObject;
+			scene.panelLoading = Kit.Label("LoadingPanel", canvas, "Loading...").gameObject;
 
 			GameObject rig = Kit.Obj("ArmoryCameraHero");
 			rig.AddComponent<Animator>();
@@ -75,7 +74,7 @@ namespace Example
 			outfits.coinValue = new[] { 0, 1000, 2500, 5000 };
 			outfits.buttons = Kit.Arr(4, i => Pic("Outfit" + i, scene.panels[0].transform, true));
 			outfits.buttonLockArmory = Kit.Arr(4, i => Pic("Lock" + i, outfits.buttons[i].transform, true));
-			outfits.armoryPurchaseVal = Kit.Arr(4, i => Label("Price" + i, outfits.buttonLockArmory[i].transform));
+			outfits.armoryPurchaseVal = Kit.Arr(4, i => Kit.Label("Price" + i, outfits.buttonLockArmory[i].transform));
 			outfits.buttonUnselectArmory = Kit.Arr(4, i => Pic("Select" + i, outfits.buttons[i].transform, true));
 			outfits.buttonsSelectArmory = Kit.Arr(4, i => Pic("Selected" + i, outfits.buttons[i].transform));
 			outfits.currentSelectedImage = Kit.Arr(4, i => Pic("Current" + i, outfits.buttons[i].transform));
@@ -87,18 +86,18 @@ namespace Example
 			special.shieldTimerVal = new[] { 150, 300, 600, 1200 };
 			special.shieldCoinValues = new[] { 6, 8, 10, 12 };
 			Transform magnet = Kit.Obj("Magnet", scene.panels[1].transform).transform, shield = Kit.Obj("Shield", scene.panels[1].transform).transform;
-			special.currentMaxTimerVal = Label("MagnetTime", magnet);
-			special.hideMagentText = Label("MagnetNextLabel", magnet, "Next:");
-			special.textMagnetVal = Label("MagnetNext", magnet);
+			special.currentMaxTimerVal = Kit.Label("MagnetTime", magnet);
+			special.hideMagentText = Kit.Label("MagnetNextLabel", magnet, "Next:");
+			special.textMagnetVal = Kit.Label("MagnetNext", magnet);
 			special.buttonMagnet = Pic("MagnetBuy", magnet, true).gameObject;
-			special.incMagnetVal = Label("MagnetPrice", special.buttonMagnet.transform);
-			special.maxReachedMagnet = Label("MagnetMax", magnet, "Max");
-			special.currentMaxShieldVal = Label("ShieldTime", shield);
-			special.hideShieldText = Label("ShieldNextLabel", shield, "Next:");
-			special.textShieldVal = Label("ShieldNext", shield);
+			special.incMagnetVal = Kit.Label("MagnetPrice", special.buttonMagnet.transform);
+			special.maxReachedMagnet = Kit.Label("MagnetMax", magnet, "Max");
+			special.currentMaxShieldVal = Kit.Label("ShieldTime", shield);
+			special.hideShieldText = Kit.Label("ShieldNextLabel", shield, "Next:");
+			special.textShieldVal = Kit.Label("ShieldNext", shield);
 			special.buttonShield = Pic("ShieldBuy", shield, true).gameObject;
-			special.incShieldVal = Label("ShieldPrice", special.buttonShield.transform);
-			special.maxReachedShield = Label("ShieldMax", shield, "Max");
+			special.incShieldVal = Kit.Label("ShieldPrice", special.buttonShield.transform);
+			special.maxReachedShield = Kit.Label("ShieldMax", shield, "Max");
 
 			// Tab 2: gem packs from the store; tab 3: gold bought with gems (1 gem for 10 coins).
 			var iap = Kit.Add<IAPManager>("IAPManager");
@@ -107,13 +106,13 @@ namespace Example
 			iap.gemReqVal = new[] { 125, 280, 600, 1200 };
 			var packs = Kit.Arr(4, i => Pic("GemPack" + i, scene.panels[2].transform, true));
 			iap.inAppButtons = Kit.Arr(4, i => packs[i].GetComponent<Button>());
-			iap.gemsReq = Kit.Arr(4, i => Label("GemAmount" + i, packs[i].transform));
-			iap.moneyText = Kit.Arr(4, i => Label("GemPrice" + i, packs[i].transform));
+			iap.gemsReq = Kit.Arr(4, i => Kit.Label("GemAmount" + i, packs[i].transform));
+			iap.moneyText = Kit.Arr(4, i => Kit.Label("GemPrice" + i, packs[i].transform));
 			iap.gemsVals = new[] { 10, 50, 100, 200 };
 			iap.goldReqVal = new[] { 100, 500, 1000, 2000 };
 			var gold = Kit.Arr(4, i => Pic("GoldPack" + i, scene.panels[3].transform, true));
-			iap.goldReq = Kit.Arr(4, i => Label("Gold" + i, gold[i].transform));
-			iap.gemsText = Kit.Arr(4, i => Label("GoldCost" + i, gold[i].transform));
+			iap.goldReq = Kit.Arr(4, i => Kit.Label("Gold" + i, gold[i].transform));
+			iap.gemsText = Kit.Arr(4, i => Kit.Label("GoldCost" + i, gold[i].transform));
 		}
 	}
 }

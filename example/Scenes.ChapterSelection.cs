@@ -15,7 +15,6 @@ namespace Example
 
 		static void BuildChapterSelection()
 		{
-			Text Label(string name, Transform parent, string text = "") { Text t = Kit.Add<Text>(name, parent); t.text = text; return t; }
 			GameObject Btn(string name, Transform parent, bool animated = false)
 			{
 				Image i = Kit.Add<Image>(name, parent);
@@ -71,10 +70,10 @@ namespace Example
 			ui.prizePanel = Kit.Obj("PrizePanel", canvas);
 			ui.prizePanel.AddComponent<Animator>();
 			Transform bar = ui.prizePanel.transform;
-			ui.totalGemsCount = Label("Gems", bar);
-			ui.totalCoinsCount = Label("Coins", bar);
-			ui.totalLivesCount = lives.livesText = Label("Lives", bar);
-			lives.lifeTime = Label("LifeTime", bar);
+			ui.totalGemsCount = Kit.Label("Gems", bar);
+			ui.totalCoinsCount = Kit.Label("Coins", bar);
+			ui.totalLivesCount = lives.livesText = Kit.Label("Lives", bar);
+			lives.lifeTime = Kit.Label("LifeTime", bar);
 			var coin = Kit.Add<coinAnim>("Coin", bar);
 			coin.coin = coin.gameObject.AddComponent<Image>();
 			coin.coins = Kit.Arr(6, i => Kit.Asset<Sprite>("coin" + i));
@@ -85,18 +84,18 @@ namespace Example
 			ui.levelSelectionPanel = Panel("LevelSelectionPanel", canvas);
 			Transform level = ui.levelSelectionPanel.transform;
 			ui.rewardsImage = Kit.Add<Image>("Rewards", level).gameObject;
-			ui.gemsCount = Label("PrizeGems", ui.rewardsImage.transform);
-			ui.livesCount = Label("PrizeLives", ui.rewardsImage.transform);
+			ui.gemsCount = Kit.Label("PrizeGems", ui.rewardsImage.transform);
+			ui.livesCount = Kit.Label("PrizeLives", ui.rewardsImage.transform);
 			Btn("Play", level);
 			Btn("Close", level);
 			var video = ui.levelSelectionPanel.AddComponent<VideoCheck>();
 			video.WatchVideo = Btn("WatchVideo", level);
-			video.orText = Label("Or", level, "or").gameObject;
+			video.orText = Kit.Label("Or", level, "or").gameObject;
 			video.UseGems = Btn("PlayWithGems", level);
 			video.useGemsNoInternet = Btn("PlayWithGemsOnly", level);
 
 			ui.panelNoLives = Panel("PanelNoLives", canvas);
-			Label("NoLives", ui.panelNoLives.transform, "No lives left");
+			Kit.Label("NoLives", ui.panelNoLives.transform, "No lives left");
 			Btn("Close", ui.panelNoLives.transform);
 			ui.panelInApp = Panel("PanelInApp", canvas);
 			ui.settingsPanel = Panel("SettingsPanel", canvas);
@@ -109,7 +108,7 @@ namespace Example
 			ui.settingsSfxSlider.onValueChanged.AddListener(v => ui.SetSFXVal());
 			Btn("CloseSettings", settings);
 
-			ui.comingsoon = Label("ComingSoon", canvas, "Coming soon").gameObject;
+			ui.comingsoon = Kit.Label("ComingSoon", canvas, "Coming soon").gameObject;
 			ui.comingsoon.SetActive(false);
 			ui.rateusPanel = Panel("RateUsPanel", canvas);
 			Btn("Yes", ui.rateusPanel.transform);
@@ -119,7 +118,7 @@ namespace Example
 			ui.panelarmoryPopup = Panel("ArmoryPopup", canvas);
 			Btn("OpenArmory", ui.panelarmoryPopup.transform);
 			ui.panelRestrictBackButton = Kit.Obj("PanelRestrictBackButton", canvas);
-			ui.loadingScreen = Label("LoadingScreen", canvas, "Loading...").gameObject;
+			ui.loadingScreen = Kit.Label("LoadingScreen", canvas, "Loading...").gameObject;
 		}
 	}
 }

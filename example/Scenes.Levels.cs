@@ -41,7 +41,6 @@ namespace Example
 
 		static void BuildLevel(string scene, int level)
 		{
-			Text Label(string name, Transform parent, string text = "") { Text t = Kit.Add<Text>(name, parent); t.text = text; return t; }
 			Button Btn(string name, Transform parent) { Image i = Kit.Add<Image>(name, parent); Button b = i.gameObject.AddComponent<Button>(); b.targetGraphic = i; return b; }
 			GameObject Panel(string name, Transform parent, bool active = true) { return Kit.Obj(name, parent, active: active); }
 			GameObject Box(string name, Transform parent, string tag, float x, float y, float z, float w, float h, float d, bool trigger)
@@ -210,8 +209,8 @@ namespace Example
 			var ui = canvas.gameObject.AddComponent<LevelUIManager>();
 			GameObject hud = Kit.Obj("HUD", canvas);
 			ui.coinParent = Kit.Obj("CoinParent", hud.transform);
-			ui.coin = Label("Coins", ui.coinParent.transform);
-			ui.heroLife = Label("HeroLife", hud.transform);
+			ui.coin = Kit.Label("Coins", ui.coinParent.transform);
+			ui.heroLife = Kit.Label("HeroLife", hud.transform);
 			ui.levelEndSlider = Kit.Add<Slider>("LevelProgress", hud.transform);
 			Transform powerup = Kit.Obj("Powerup", hud.transform).transform;
 			ui.powerupUI = Kit.Add<Image>("PowerupTime", powerup);
@@ -225,20 +224,20 @@ namespace Example
 			ui.panelSettings = Panel("PanelSettings", canvas);
 			Btn("CloseButton", ui.panelSettings.transform);
 			ui.panelPauseDecision = Panel("PanelPauseDecision", canvas);
-			Label("Question", ui.panelPauseDecision.transform, "Quit the level?");
+			Kit.Label("Question", ui.panelPauseDecision.transform, "Quit the level?");
 			Btn("YesButton", ui.panelPauseDecision.transform);
 			Btn("NoButton", ui.panelPauseDecision.transform);
 
 			ui.panelLevelFailed = Panel("PanelLevelFailed", canvas);
 			Transform failed = Kit.Obj("FailedWindow", ui.panelLevelFailed.transform).transform;
 			failed.gameObject.AddComponent<Animator>();
-			ui.levelFailedText = Label("LevelFailedText", failed);
-			ui.levelFailedMountainText = Label("LevelFailedMountainText", failed);
-			ui.YoudiedText = Label("YouDied", failed, "YOU DIED").gameObject;
-			ui.failedText = Label("Failed", failed, "FAILED").gameObject;
+			ui.levelFailedText = Kit.Label("LevelFailedText", failed);
+			ui.levelFailedMountainText = Kit.Label("LevelFailedMountainText", failed);
+			ui.YoudiedText = Kit.Label("YouDied", failed, "YOU DIED").gameObject;
+			ui.failedText = Kit.Label("Failed", failed, "FAILED").gameObject;
 			ui.panelContinue = Panel("PanelContinue", failed);
-			ui.continuePanelTimer = Label("ContinueTimer", ui.panelContinue.transform);
-			ui.continuePanelTotalDistText = Label("Progress", ui.panelContinue.transform);
+			ui.continuePanelTimer = Kit.Label("ContinueTimer", ui.panelContinue.transform);
+			ui.continuePanelTotalDistText = Kit.Label("Progress", ui.panelContinue.transform);
 			Btn("ContinueButton", ui.panelContinue.transform);
 			ui.panelContinueYes = Panel("PanelContinueYes", failed);
 			Btn("ContinueWithGemsButton", ui.panelContinueYes.transform);
@@ -248,31 +247,31 @@ namespace Example
 			ui.adRestrictPanel.AddComponent<Animator>();
 			ui.adRestrictPanel.AddComponent<PanelRestrict>();
 			ui.panelBackToMenu = Panel("PanelBackToMenu", failed);
-			Text lives2 = Label("Lives", ui.panelBackToMenu.transform);
-			Text lifeTime2 = Label("NextLife", ui.panelBackToMenu.transform);
+			Text lives2 = Kit.Label("Lives", ui.panelBackToMenu.transform);
+			Text lifeTime2 = Kit.Label("NextLife", ui.panelBackToMenu.transform);
 			Btn("MenuButton", ui.panelBackToMenu.transform);
 			Btn("RetryButton", ui.panelBackToMenu.transform);
 			Btn("RetryWithGemsButton", ui.panelBackToMenu.transform);
 			Btn("RetryWithAdButton", ui.panelBackToMenu.transform);
 			ui.panelNoLives = Panel("PanelNoLives", canvas);
-			Label("NoLives", ui.panelNoLives.transform, "No lives left");
+			Kit.Label("NoLives", ui.panelNoLives.transform, "No lives left");
 			Btn("CloseButton", ui.panelNoLives.transform);
 
 			ui.panelPurchaseGemWarnig = Panel("PanelGemWarning", canvas);
-			Label("Warning", ui.panelPurchaseGemWarnig.transform, "Not enough gems");
+			Kit.Label("Warning", ui.panelPurchaseGemWarnig.transform, "Not enough gems");
 			Btn("ShopButton", ui.panelPurchaseGemWarnig.transform);
 			Btn("CloseButton", ui.panelPurchaseGemWarnig.transform);
 			ui.panelInApp = Panel("PanelInApp", canvas);
-			ui.inApptextGems = Label("TotalGems", ui.panelInApp.transform);
+			ui.inApptextGems = Kit.Label("TotalGems", ui.panelInApp.transform);
 			Button[] gemButtons = Kit.Arr(4, i => Btn("Gems" + i, ui.panelInApp.transform));
 			Btn("CloseButton", ui.panelInApp.transform);
 
 			ui.panelLevelCompleted = Panel("PanelLevelCompleted", canvas);
-			Label("Completed", ui.panelLevelCompleted.transform, "LEVEL COMPLETED");
-			ui.LevelCompTotCoins = Label("TotalCoins", ui.panelLevelCompleted.transform);
-			ui.LevelCompTotGems = Label("TotalGems", ui.panelLevelCompleted.transform);
-			Text lives = Label("Lives", ui.panelLevelCompleted.transform);
-			Text lifeTime = Label("NextLife", ui.panelLevelCompleted.transform);
+			Kit.Label("Completed", ui.panelLevelCompleted.transform, "LEVEL COMPLETED");
+			ui.LevelCompTotCoins = Kit.Label("TotalCoins", ui.panelLevelCompleted.transform);
+			ui.LevelCompTotGems = Kit.Label("TotalGems", ui.panelLevelCompleted.transform);
+			Text lives = Kit.Label("Lives", ui.panelLevelCompleted.transform);
+			Text lifeTime = Kit.Label("NextLife", ui.panelLevelCompleted.transform);
 			Btn("MenuButton", ui.panelLevelCompleted.transform);
 
 			GameObject slides = Panel("PanelSlides", canvas);
@@ -302,9 +301,9 @@ namespace Example
 			gm.coinPowerup = Kit.Obj("CoinMagnet", active: false);
 			gm.coinPowerup.AddComponent<CoinPowerup>().hero = hero;
 			gm.brokenBridge = Prefab("BrokenBridge");
-			gm.powerupText = Label("PowerupText", powerup);
+			gm.powerupText = Kit.Label("PowerupText", powerup);
 			gm.powerupImg = Kit.Add<Image>("PowerupIcon", powerup);
-			gm.checkpointCounterText = Label("CheckpointCounter", hud.transform);
+			gm.checkpointCounterText = Kit.Label("CheckpointCounter", hud.transform);
 			gm.isSoldiersInScene = level <= 11;
 			gm.soldierManager = Kit.Add<SoldierManagerScript>("SoldierManager");
 			gm.soldierManager.soldiers = new EnemyTest[0];
@@ -312,7 +311,7 @@ namespace Example
 			gm.obstManager = obstManager;
 			gm.heroArmory = Kit.Arr(4, i => (Texture)new Texture2D(1, 1) { name = "Outfit" + i });
 			gm.gemValues = new[] { 125, 280, 600, 1200 };
-			gm.gemIngameValues = Kit.Arr(4, i => Label("Gems", gemButtons[i].transform));
+			gm.gemIngameValues = Kit.Arr(4, i => Kit.Label("Gems", gemButtons[i].transform));
 			gm.panelSlides = slides;
 			gm.SlideLevels = slideLevels;
 			gm.prisonLight = prisonLight;
@@ -338,7 +337,7 @@ namespace Example
 			iap.isGameScene = true;
 			iap.myDebugText = Kit.Add<Text>("IAPDebugText", prefabs);
 			iap.inAppButtons = gemButtons;
-			iap.moneyText = Kit.Arr(4, i => Label("Price", gemButtons[i].transform));
+			iap.moneyText = Kit.Arr(4, i => Kit.Label("Price", gemButtons[i].transform));
 			iap.gemsVals = iap.moneyVals = iap.gemReqVal = iap.goldReqVal = new int[0];
 
 			AddLevelExtras(scene, level);
