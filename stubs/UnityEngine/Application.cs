@@ -5,7 +5,6 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor, LinuxPlayer }
 	public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
 	public enum FullScreenMovieScalingMode { None, AspectFit, AspectFill, Fill }
 
@@ -20,16 +19,9 @@ namespace UnityEngine
 				return string.IsNullOrEmpty(dir) ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".runner-game") : dir;
 			}
 		}
-		public static string dataPath { get { return persistentDataPath; } }
 		public static string bundleIdentifier = "com.example.runner";
-		public static string identifier { get { return bundleIdentifier; } }
-		public static string version = "1.0";
 		public static int targetFrameRate = 60;
-		public static bool isMobilePlatform = true;
-		public static bool isEditor = false;
-		public static RuntimePlatform platform = RuntimePlatform.Android;
 		public static bool hasQuit;
-		public static bool runInBackground;
 
 		public static void OpenURL(string url) { Debug.Log("[url] " + url); }
 		public static void Quit() { hasQuit = true; Debug.Log("[quit] Application.Quit"); }
@@ -46,12 +38,8 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-		public static void LogException(Exception e) { Engine.LogException(e); }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
 
 	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
@@ -61,16 +49,13 @@ namespace UnityEngine
 		public static int width = 1280;
 		public static int height = 720;
 		public static int sleepTimeout = SleepTimeout.SystemSetting;
-		public static float dpi = 320f;
 	}
 
 	public static class Handheld
 	{
 		public static bool PlayFullScreenMovie(string path) { Debug.Log("[movie] " + path); return true; }
-		public static bool PlayFullScreenMovie(string path, Color bgColor) { return PlayFullScreenMovie(path); }
 		public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode) { return PlayFullScreenMovie(path); }
 		public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode, FullScreenMovieScalingMode scalingMode) { return PlayFullScreenMovie(path); }
-		public static void Vibrate() { Debug.Log("[vibrate]"); }
 	}
 
 	/// <summary>No phone: the Java calls are logged.</summary>
@@ -82,7 +67,6 @@ namespace UnityEngine
 		public T Call<T>(string method, params object[] args) { Call(method, args); return Make<T>(method); }
 		public T GetStatic<T>(string field) { Debug.Log("[android] " + className + "." + field); return Make<T>(field); }
 		public T CallStatic<T>(string method, params object[] args) { Debug.Log("[android] " + className + "." + method + "(" + Describe(args) + ")"); return Make<T>(method); }
-		public void CallStatic(string method, params object[] args) { Debug.Log("[android] " + className + "." + method + "(" + Describe(args) + ")"); }
 		public void Dispose() { }
 		static T Make<T>(string what)
 		{

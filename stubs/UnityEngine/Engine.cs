@@ -16,8 +16,6 @@ namespace UnityEngine
 		public const float FrameTime = 1f / 60f;
 		/// <summary>Raised at the start of every Update frame, after the frame's input is set.</summary>
 		public static event Action frameStarted;
-		/// <summary>Exceptions thrown by scripts, which Unity logs and goes on.</summary>
-		public static int exceptionCount;
 
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -28,7 +26,7 @@ namespace UnityEngine
 		internal static int loadingDepth;
 		static float fixedAccumulator;
 
-		class Invocation { public MonoBehaviour target; public string method; public float due, repeat; }
+		class Invocation { public MonoBehaviour target; public string method; public float due; }
 
 		/// <summary>A fresh engine: no objects, time at zero, input cleared, prefs read again.</summary>
 		public static void Reset()
@@ -39,7 +37,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in behaviours.ToArray()) if (!b.destroyed) Sleep(b);
 			foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			objects.Clear(); behaviours.Clear(); pendingAwake.Clear(); invokes.Clear(); destroyQueue.Clear();
-			loadingDepth = 0; fixedAccumulator = 0f; exceptionCount = 0;
+			loadingDepth = 0; fixedAccumulator = 0f;
 			Time.Reset(); Coroutine.Clear(); Input.Clear(); Application.hasQuit = false; Physics.Reset(); SceneManager.Reset(); PlayerPrefs.Load();
 			Social.Active = null;
 		}
@@ -86,14 +84,13 @@ namespace UnityEngine
 
 		internal static void LogException(Exception e)
 		{
-			exceptionCount++;
 			Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 		}
 
 		static void CallLifecycle(MonoBehaviour b, string name)
 		{
 			object r = Call(b, name);
-			if (r is IEnumerator && !b.destroyed) StartCoroutine(b, (IEnumerator)r, name);
+			if (r is IEnumerator && !b.destroyed) StartCoroutine(b, (IEnumerator)r);
 		}
 
 		internal static bool CallWithArg(MonoBehaviour b, string name, object value)
@@ -106,7 +103,7 @@ namespace UnityEngine
 			try
 			{
 				object r = m.Invoke(b, args);
-				if (r is IEnumerator) StartCoroutine(b, (IEnumerator)r, name);
+				if (r is IEnumerator) StartCoroutine(b, (IEnumerator)r);
 			}
 			catch (TargetInvocationException e) { LogException(e.InnerException ?? e); }
 			return true;
@@ -214,9 +211,8 @@ namespace UnityEngine
 			RunStarts();
 			Broadcast("Update");
 			RunInvokes();
-			Coroutine.RunAll(Coroutine.Phase.Update);
+			Coroutine.RunAll();
 			Broadcast("LateUpdate");
-			Coroutine.RunAll(Coroutine.Phase.EndOfFrame);
 			RunDestroys();
 			SceneManager.EndOfFrame();
 			Input.EndFrame();
@@ -231,26 +227,25 @@ namespace UnityEngine
 		}
 
 		// ----- invoke -----
-		internal static void AddInvoke(MonoBehaviour b, string method, float time, float repeat)
+		internal static void AddInvoke(MonoBehaviour b, string method, float time)
 		{
-			invokes.Add(new Invocation { target = b, method = method, due = Time.time + time, repeat = repeat });
+			invokes.Add(new Invocation { target = b, method = method, due = Time.time + time });
 		}
-		internal static void CancelInvoke(MonoBehaviour b, string method) { invokes.RemoveAll(i => i.target == (object)b && (method == null || i.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour b, string method) { return invokes.Any(i => i.target == (object)b && (method == null || i.method == method)); }
+		internal static void CancelInvoke(MonoBehaviour b, string method) { invokes.RemoveAll(i => i.target == (object)b && i.method == method); }
 		static void RunInvokes()
 		{
 			foreach (Invocation i in invokes.OrderBy(x => x.due).ToArray())
 			{
 				if (!invokes.Contains(i) || i.due > Time.time + 1e-5f) continue;
 				if (i.target.destroyed) { invokes.Remove(i); continue; }
-				if (i.repeat > 0f) i.due += i.repeat; else invokes.Remove(i);
+				invokes.Remove(i);
 				if (FindMethod(i.target.GetType(), i.method, 0) == null) Debug.LogError("Trying to Invoke method: " + i.target.GetType().Name + "." + i.method + " couldn't be called.");
 				else CallLifecycle(i.target, i.method);
 			}
 		}
 
 		// ----- coroutines -----
-		internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine, string name)
+		internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (!b.gameObject.activeInHierarchy)
@@ -258,7 +253,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + b.name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine(b, routine, name);
+			var c = new Coroutine(b, routine);
 			b.coroutines.Add(c);
 			c.Step();
 			return c;
@@ -346,7 +341,7 @@ namespace UnityEngine
 		static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
 		{
 			var dst = new GameObject(src.name, src.transform);
-			dst.tag = src.tag; dst.layer = src.layer; dst.SetActiveRaw(src.activeSelf);
+			dst.tag = src.tag; dst.SetActiveRaw(src.activeSelf);
 			map[src] = dst; map[src.transform] = dst.transform;
 			foreach (Component c in src.components)
 			{

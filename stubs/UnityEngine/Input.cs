@@ -12,7 +12,6 @@ namespace UnityEngine
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
 		public int tapCount { get; set; }
 	}
@@ -27,15 +26,11 @@ namespace UnityEngine
 		public static bool multiTouchEnabled { get; set; }
 		public static Vector3 mousePosition { get; private set; }
 		public static int touchCount { get { return touchList.Count; } }
-		public static Touch[] touches { get { return touchList.ToArray(); } }
 		public static Touch GetTouch(int index) { return touchList[index]; }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return false; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
-		public static float GetAxis(string axis) { return 0f; }
 
 		/// <summary>Puts one finger's touch on the screen for the next frame.</summary>
 		public static void SetTouch(TouchPhase phase, Vector2 position)

@@ -9,7 +9,6 @@ using System.Reflection;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum HideFlags { None }
 
 	public class Object
 	{
@@ -19,8 +18,6 @@ namespace UnityEngine
 		string objName = "";
 
 		public virtual string name { get { return objName; } set { objName = value; } }
-		public HideFlags hideFlags { get; set; }
-		public int GetInstanceID() { return instanceId; }
 
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 		public static implicit operator bool(Object o) { return !IsNull(o); }
@@ -48,13 +45,8 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null, null, false); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, position, rotation, null, false); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Engine.Clone(original, position, rotation, parent, true); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Clone(original, null, null, parent, false); }
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Engine.Clone(original, null, null, parent, worldPositionStays); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation, null, false); }
 
 		public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
-		public static Object FindObjectOfType(Type type) { return Engine.ActiveObjects(type).FirstOrDefault(); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return Engine.ActiveObjects(typeof(T)).Cast<T>().ToArray(); }
 	}
 
@@ -66,14 +58,11 @@ namespace UnityEngine
 		Transform tr;
 
 		public string tag = "Untagged";
-		public int layer;
 		public Transform transform { get { return tr; } }
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (tr.parent == null || tr.parent.gameObject.activeInHierarchy); } }
-		public bool isStatic { get; set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] types)
 		{
 			this.name = name;
@@ -149,7 +138,6 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
@@ -157,10 +145,6 @@ namespace UnityEngine
 				if (c is MonoBehaviour && !c.destroyed) received |= Engine.CallWithArg((MonoBehaviour)c, methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
-		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (GameObject g in Engine.Subtree(this).ToList()) if (g.activeInHierarchy) g.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
 		}
 
 		public static GameObject Find(string name)
@@ -192,18 +176,7 @@ namespace UnityEngine
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public bool CompareTag(string t) { return go.tag == t; }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public Component GetComponent(string type) { return go.GetComponent(type); }
-		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
-		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
-		public void SendMessage(string methodName) { go.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName, object value = null) { go.BroadcastMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component
@@ -219,7 +192,6 @@ namespace UnityEngine
 				if (this is MonoBehaviour && go != null) Engine.EnabledChanged((MonoBehaviour)this);
 			}
 		}
-		public bool isActiveAndEnabled { get { return isEnabled && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -227,28 +199,12 @@ namespace UnityEngine
 		internal bool awoken, started, enableCalled;
 		internal List<Coroutine> coroutines = new List<Coroutine>();
 
-		public bool useGUILayout { get; set; }
 		public static void print(object message) { Debug.Log(message); }
 
-		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
+		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
 		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
-		public bool IsInvoking() { return Engine.IsInvoking(this, null); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			MethodInfo m = Engine.FindMethod(GetType(), methodName, value == null ? 0 : 1) ?? Engine.FindMethod(GetType(), methodName, 1);
-			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			var args = m.GetParameters().Length == 0 ? null : new[] { value };
-			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
-		}
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in coroutines.ToArray()) if (c.Holds(routine)) c.Stop(); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
-		public void StopCoroutine(string methodName) { foreach (Coroutine c in coroutines.ToArray()) if (c.methodName == methodName) c.Stop(); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) c.Stop(); }
 	}
 }

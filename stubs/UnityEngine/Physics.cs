@@ -8,9 +8,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 	[Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
-	public enum CollisionDetectionMode { Discrete, Continuous }
 
 	public class Collider : Component
 	{
@@ -27,7 +25,6 @@ namespace UnityEngine
 			Vector3 h = Vector3.Scale(LocalHalfSize, new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)));
 			min = c - h; max = c + h;
 		}
-		public Bounds bounds { get { Vector3 a, b; WorldBounds(out a, out b); return new Bounds((a + b) / 2f, b - a); } }
 	}
 
 	public class BoxCollider : Collider
@@ -60,45 +57,20 @@ namespace UnityEngine
 		internal override Vector3 LocalCenter { get { return center; } }
 	}
 
-	public struct Bounds
-	{
-		public Vector3 center, size;
-		public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
-		public Vector3 extents { get { return size / 2f; } }
-		public Vector3 min { get { return center - extents; } }
-		public Vector3 max { get { return center + extents; } }
-	}
-
 	public class Rigidbody : Component
 	{
 		public bool isKinematic;
 		public bool useGravity = true;
-		public float mass = 1f;
-		public float drag, angularDrag;
-		public Vector3 velocity, angularVelocity;
 		public RigidbodyConstraints constraints;
-		public CollisionDetectionMode collisionDetectionMode;
-		public bool detectCollisions = true;
 		/// <summary>Forces are recorded, not simulated.</summary>
 		public readonly List<Vector3> forces = new List<Vector3>();
 		public void AddForce(Vector3 force) { forces.Add(force); }
-		public void AddForce(Vector3 force, ForceMode mode) { forces.Add(force); }
-		public void AddForce(float x, float y, float z) { forces.Add(new Vector3(x, y, z)); }
-		public void AddRelativeForce(Vector3 force) { forces.Add(force); }
-		public void MovePosition(Vector3 p) { transform.position = p; }
-		public void MoveRotation(Quaternion q) { transform.rotation = q; }
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public void Sleep() { }
-		public void WakeUp() { }
 	}
 
 	public class Collision
 	{
 		public Collider collider { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
-		public Vector3 relativeVelocity { get; internal set; }
 	}
 
 	public static class Physics
@@ -164,11 +136,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit h; return Raycast(origin, direction, out h, float.PositiveInfinity); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { RaycastHit h; return Raycast(origin, direction, out h, maxDistance); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(origin, direction, out hit, float.PositiveInfinity); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask = DefaultRaycastLayers) { return Raycast(new Ray(origin, direction), out hit, maxDistance); }
-		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, float.PositiveInfinity); }
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask = DefaultRaycastLayers)
 		{
 			hit = new RaycastHit();

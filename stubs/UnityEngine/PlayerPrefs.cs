@@ -24,7 +24,6 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (values.Remove(key)) dirty = true; }
 		public static void DeleteAll() { values.Clear(); dirty = true; }
 		public static void Save() { dirty = true; Flush(); }
 

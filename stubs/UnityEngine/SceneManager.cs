@@ -9,11 +9,7 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public string name { get; internal set; }
-		public int buildIndex { get; internal set; }
-		public bool IsValid() { return name != null; }
 	}
-
-	public enum LoadSceneMode { Single, Additive }
 
 	public static class SceneManager
 	{
@@ -30,11 +26,9 @@ namespace UnityEngine.SceneManagement
 		internal static void Reset() { active = new Scene(); pending = null; pendingOp = null; asyncQueue.Clear(); }
 
 		public static Scene GetActiveScene() { return active; }
-		public static int sceneCountInBuildSettings { get { return buildScenes.Count; } }
 
 		public static void LoadScene(string sceneName) { pending = sceneName; pendingOp = null; }
 		public static void LoadScene(int index) { LoadScene(buildScenes[index]); }
-		public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadScene(sceneName); }
 
 		public static AsyncOperation LoadSceneAsync(string sceneName)
 		{
@@ -50,8 +44,7 @@ namespace UnityEngine.SceneManagement
 			string canonical = buildScenes.FirstOrDefault(s => string.Equals(s, sceneName, StringComparison.OrdinalIgnoreCase)) ?? sceneName;
 			Debug.Log("[scene] loading " + canonical);
 			Engine.UnloadScene();
-			active = new Scene { name = canonical, buildIndex = buildScenes.IndexOf(canonical) };
-			Time.levelLoadTime = Time.time;
+			active = new Scene { name = canonical };
 			bool ok = false;
 			Engine.Load(() => ok = loader != null && loader(canonical));
 			if (!ok) Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings");

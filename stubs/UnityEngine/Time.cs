@@ -10,25 +10,17 @@ namespace UnityEngine
 	{
 		static float scale = 1f;
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
 		public static int frameCount { get; private set; }
 		public static float fixedDeltaTime = 0.02f;
-		public static float unscaledDeltaTime { get; private set; }
 		static float frameDelta;
 		internal static bool inFixedStep;
-		internal static float levelLoadTime;
 		public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float timeScale { get { return scale; } set { scale = Math.Max(0f, value); } }
 
-		internal static void Reset() { scale = 1f; time = unscaledTime = frameDelta = unscaledDeltaTime = levelLoadTime = 0f; frameCount = 0; fixedDeltaTime = 0.02f; inFixedStep = false; }
+		internal static void Reset() { scale = 1f; time = frameDelta = 0f; frameCount = 0; fixedDeltaTime = 0.02f; inFixedStep = false; }
 		internal static void BeginFrame(float dt)
 		{
 			frameCount++;
-			unscaledDeltaTime = dt;
-			unscaledTime += dt;
 			frameDelta = dt * scale;
 			time += frameDelta;
 		}
@@ -42,60 +34,23 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-
-	public abstract class CustomYieldInstruction : IEnumerator
-	{
-		public abstract bool keepWaiting { get; }
-		public object Current { get { return null; } }
-		public bool MoveNext() { return keepWaiting; }
-		public void Reset() { }
-	}
-
-	public sealed class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		float until;
-		public WaitForSecondsRealtime(float seconds) { until = Time.unscaledTime + seconds; }
-		public override bool keepWaiting { get { return Time.unscaledTime < until - 1e-5f; } }
-	}
-
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		Func<bool> predicate;
-		public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-		public override bool keepWaiting { get { return !predicate(); } }
-	}
-
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		Func<bool> predicate;
-		public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-		public override bool keepWaiting { get { return predicate(); } }
-	}
-
 	public sealed class Coroutine : YieldInstruction
 	{
-		internal enum Phase { Update, EndOfFrame }
 		static readonly List<Coroutine> running = new List<Coroutine>();
 
 		readonly MonoBehaviour owner;
 		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		internal readonly string methodName;
-		readonly IEnumerator first;
 		object waitingFor;
 		float waitUntil;
 		int startFrame;
 		internal bool done;
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			this.owner = owner; this.methodName = methodName; first = routine;
+			this.owner = owner;
 			stack.Push(routine);
 			running.Add(this);
 		}
-
-		internal bool Holds(IEnumerator routine) { return first == routine || stack.Contains(routine); }
 
 		internal void Stop()
 		{
@@ -106,18 +61,16 @@ namespace UnityEngine
 
 		internal static void Clear() { running.Clear(); }
 
-		internal static void RunAll(Phase phase)
+		internal static void RunAll()
 		{
 			running.RemoveAll(c => c.done || c.owner.destroyed);
 			foreach (Coroutine c in running.ToArray())
-				if (!c.done && c.Ready(phase)) c.Step();
+				if (!c.done && c.Ready()) c.Step();
 		}
 
-		bool Ready(Phase phase)
+		bool Ready()
 		{
-			if (startFrame == Time.frameCount && !(waitingFor is WaitForEndOfFrame)) return false;
-			if (waitingFor is WaitForEndOfFrame) return phase == Phase.EndOfFrame;
-			if (phase != Phase.Update) return false;
+			if (startFrame == Time.frameCount) return false;
 			if (waitingFor is WaitForSeconds) return Time.time >= waitUntil - 1e-5f;
 			if (waitingFor is AsyncOperation) return ((AsyncOperation)waitingFor).isDone;
 			if (waitingFor is Coroutine) return ((Coroutine)waitingFor).done;
@@ -142,8 +95,7 @@ namespace UnityEngine
 					continue;
 				}
 				object y = top.Current;
-				if (y is IEnumerator && !(y is CustomYieldInstruction)) { stack.Push((IEnumerator)y); continue; }
-				if (y is CustomYieldInstruction) { if (((CustomYieldInstruction)y).keepWaiting) { stack.Push((IEnumerator)y); return; } continue; }
+				if (y is IEnumerator) { stack.Push((IEnumerator)y); continue; }
 				waitingFor = y;
 				if (y is WaitForSeconds) waitUntil = Time.time + ((WaitForSeconds)y).seconds;
 				return;

@@ -19,15 +19,9 @@ namespace UnityEngine
 
 		public Transform parent { get { return parentTr; } set { SetParent(value, true); } }
 		public Transform root { get { Transform t = this; while (t.parentTr != null) t = t.parentTr; return t; } }
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-		public int GetSiblingIndex() { return parentTr == null ? 0 : parentTr.children.IndexOf(this); }
-		public void SetAsLastSibling() { if (parentTr != null) { parentTr.children.Remove(this); parentTr.children.Add(this); } }
-		public void SetAsFirstSibling() { if (parentTr != null) { parentTr.children.Remove(this); parentTr.children.Insert(0, this); } }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentTr) if (t == p) return true; return false; }
 
-		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			Vector3 pos = position; Quaternion rot = rotation; Vector3 scale = lossyScale;
@@ -60,7 +54,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string n) { return Find(n); }
 
 		public Vector3 position
 		{
@@ -74,10 +67,7 @@ namespace UnityEngine
 		}
 		public Vector3 lossyScale { get { return parentTr == null ? localScale : Vector3.Scale(parentTr.lossyScale, localScale); } }
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -91,23 +81,10 @@ namespace UnityEngine
 			return new Vector3(q.x / localScale.x, q.y / localScale.y, q.z / localScale.z);
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-		public void Translate(Vector3 v) { Translate(v, Space.Self); }
 		public void Translate(Vector3 v, Space relativeTo) { position += relativeTo == Space.World ? v : TransformDirection(v); }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-		public void Translate(Vector3 v, Transform relativeTo) { position += relativeTo == null ? v : relativeTo.TransformDirection(v); }
 
-		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-		public void Rotate(Vector3 eulers, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self) localRotation = localRotation * q; else rotation = q * rotation;
-		}
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-		public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-		public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
 			Quaternion q = Quaternion.AngleAxis(angle, axis);
@@ -116,7 +93,5 @@ namespace UnityEngine
 		}
 		public void LookAt(Transform target) { LookAt(target.position); }
 		public void LookAt(Vector3 worldPosition) { Vector3 d = worldPosition - position; if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d); }
-		public void LookAt(Vector3 worldPosition, Vector3 up) { LookAt(worldPosition); }
-		public void LookAt(Transform target, Vector3 up) { LookAt(target.position); }
 	}
 }
