@@ -188,8 +188,7 @@ namespace UnityEngine
 		{
 			if (g.destroyed) return;
 			foreach (Component c in g.components.ToArray())
-				if (c is MonoBehaviour && !c.destroyed && FindMethod(c.GetType(), name, 1) != null)
-					Call((MonoBehaviour)c, name, new[] { arg });
+				if (c is MonoBehaviour && !c.destroyed) Call((MonoBehaviour)c, name, new[] { arg });
 		}
 
 		// ----- frames -----

@@ -72,15 +72,7 @@ namespace UnityEngine
 			Engine.Register(this);
 			foreach (Type t in types) AddComponent(t);
 		}
-		internal GameObject(string name, Transform copyFrom)
-		{
-			this.name = name;
-			tr = new Transform();
-			tr.go = this;
-			tr.CopyLocal(copyFrom);
-			components.Add(tr);
-			Engine.Register(this);
-		}
+		internal GameObject(string name, Transform copyFrom) : this(name) { tr.CopyLocal(copyFrom); }
 		internal void SetActiveRaw(bool v) { active = v; }
 
 		public void SetActive(bool value)

@@ -124,12 +124,13 @@ namespace UnityEngine
 		static void Send(Tuple<Collider, Collider> k, string phase)
 		{
 			Collider a = k.Item1, b = k.Item2;
-			if (Kind(a, b) == 1)
+			int kind = Kind(a, b);
+			if (kind == 1)
 			{
 				Engine.SendToObject(a.gameObject, "OnTrigger" + phase, b);
 				Engine.SendToObject(b.gameObject, "OnTrigger" + phase, a);
 			}
-			else if (Kind(a, b) == 2)
+			else if (kind == 2)
 			{
 				Engine.SendToObject(a.gameObject, "OnCollision" + phase, new Collision { collider = b });
 				Engine.SendToObject(b.gameObject, "OnCollision" + phase, new Collision { collider = a });
