@@ -44,12 +44,13 @@ namespace UnityEngine
 
 		// ----- registry -----
 		internal static void Register(GameObject go) { objects.Add(go); }
-		internal static IEnumerable<GameObject> AllObjects() { return objects.Where(g => !g.destroyed).ToArray(); }
-		internal static IEnumerable<GameObject> Roots() { return AllObjects().Where(g => g.transform.parent == null); }
+		/// <summary>Every live object of the scene (and those kept across scenes), in creation order.</summary>
+		public static IEnumerable<GameObject> SceneObjects() { return objects.Where(g => !g.destroyed).ToArray(); }
+		internal static IEnumerable<GameObject> Roots() { return SceneObjects().Where(g => g.transform.parent == null); }
 		internal static IEnumerable<Object> ActiveObjects(Type t)
 		{
-			if (t == typeof(GameObject)) return AllObjects().Where(g => g.activeInHierarchy).Cast<Object>();
-			return AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components)
+			if (t == typeof(GameObject)) return SceneObjects().Where(g => g.activeInHierarchy).Cast<Object>();
+			return SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components)
 				.Where(c => t.IsInstanceOfType(c) && !c.destroyed && (!(c is Behaviour) || ((Behaviour)c).enabled)).Cast<Object>();
 		}
 		internal static IEnumerable<GameObject> Subtree(GameObject go)
@@ -58,7 +59,6 @@ namespace UnityEngine
 			foreach (Transform c in go.transform.children.ToArray())
 				foreach (GameObject g in Subtree(c.gameObject)) yield return g;
 		}
-		public static IEnumerable<GameObject> SceneObjects() { return AllObjects(); }
 
 		// ----- lifecycle -----
 		internal static MethodInfo FindMethod(Type type, string name, int args)

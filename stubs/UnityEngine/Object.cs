@@ -152,11 +152,11 @@ namespace UnityEngine
 					}
 				return null;
 			}
-			return Engine.AllObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+			return Engine.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
 		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject FindGameObjectWithTag(string tag) { return Engine.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
+		public static GameObject FindGameObjectWithTag(string tag) { return Engine.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
+		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 	}
 
 	public class Component : Object
