@@ -47,7 +47,6 @@ namespace Example
 			daily.nextRewardText = Kit.Obj("NextRewardText", daily.transform);
 			daily.streakImgs = Kit.Arr(2, i => Kit.Obj("Streak" + i, daily.transform));
 			daily.RewardInfo = Kit.Add<Text>("RewardInfo", daily.transform);
-			daily.panelClaimReward = Kit.Obj("PanelClaimReward", daily.transform, active: false);
 
 			menu.quitPanel = Kit.Obj("QuitPanel", canvas, active: false);
 			Kit.Add<Button>("YesButton", menu.quitPanel.transform);
@@ -71,8 +70,10 @@ namespace Example
 			menu.statsArrays = Kit.Arr(4, i => Kit.Add<Text>(new[] { "Distance", "Deaths", "Coins", "Kills" }[i], box));
 			menu.maxDistWithoutDying = Kit.Add<Text>("DistanceWithoutDying", box);
 
-			// The reward gems panel, open when the menu loads; its Start comes after MainMenu's.
+			// The reward gems panel: a daily reward claim opens it, and its Start adds the gems.
 			var panel = Kit.Add<Animator>("RewardPanel", canvas).gameObject;
+			panel.SetActive(false);
+			daily.panelClaimReward = panel;
 			var gems = Kit.Add<RewardGemScript>("RewardGems", panel.transform);
 			gems.minGemVal = 20;
 			gems.maxGemVal = 150;

@@ -175,6 +175,7 @@ public class GameManager : MonoBehaviour
             hero.escVillain.speed = 7;
         }
         isTutSlideOn = false;
+        panelSlides.SetActive(false);
         hero.PlayRunSoundBack();
         if (currentSubChapterVal == 11)
         {

@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Hero side of the fight: four facing directions index combatManager.enemies as 0 up, 1 down, 2
-/// left, 3 right, and directionVal holds the last direction pressed, or -1 before any input.
+/// left, 3 right, and directionVal holds the last direction struck, or -1 before any strike.
 /// </summary>
 public class HeroCombat : MonoBehaviour {
 
@@ -140,10 +140,8 @@ public class HeroCombat : MonoBehaviour {
         isPlayerInAttackMode = false;
     }
     public void MoveHeroleft () {
-        directionVal = 2; // Left
-        // directionVal is set even when the attack is refused, so a later HeroHit still uses this
-        // lane.
-        if (!isPlayerInAttackMode && isHeroAlive && combatManager.enemies[directionVal].isEnemyAlive == 1) {
+        if (!isPlayerInAttackMode && isHeroAlive && combatManager.enemies[2].isEnemyAlive == 1) {
+            directionVal = 2; // Left
             transform.rotation = Quaternion.Euler (0f, -90f, 0f);
             PlayerHitSelectiom ();
             isShiedOn = false;
@@ -167,8 +165,8 @@ public class HeroCombat : MonoBehaviour {
     }
 
     public void MoveHeroRight () {
-        directionVal = 3;
-        if (!isPlayerInAttackMode && isHeroAlive && combatManager.enemies[directionVal].isEnemyAlive == 1) {
+        if (!isPlayerInAttackMode && isHeroAlive && combatManager.enemies[3].isEnemyAlive == 1) {
+            directionVal = 3;
             transform.rotation = Quaternion.Euler (0f, 90f, 0f);
             PlayerHitSelectiom ();
             isShiedOn = false;
@@ -176,8 +174,8 @@ public class HeroCombat : MonoBehaviour {
         }
     }
     public void MoveHeroUp () {
-        directionVal = 0;
-        if (!isPlayerInAttackMode && isHeroAlive && combatManager.enemies[directionVal].isEnemyAlive == 1) {
+        if (!isPlayerInAttackMode && isHeroAlive && combatManager.enemies[0].isEnemyAlive == 1) {
+            directionVal = 0;
             transform.rotation = Quaternion.identity;
             PlayerHitSelectiom ();
             isShiedOn = false;
@@ -185,8 +183,8 @@ public class HeroCombat : MonoBehaviour {
         }
     }
     public void MoveHeroDown () {
-        directionVal = 1;
-        if (!isPlayerInAttackMode && isHeroAlive && combatManager.enemies[directionVal].isEnemyAlive == 1) {
+        if (!isPlayerInAttackMode && isHeroAlive && combatManager.enemies[1].isEnemyAlive == 1) {
+            directionVal = 1;
             transform.rotation = Quaternion.Euler (0f, 180f, 0f);
             PlayerHitSelectiom ();
             isShiedOn = false;

@@ -179,6 +179,7 @@ public class RewardSetup : MonoBehaviour
     {
         canClaim = false;
         countTimer = true;
+        panelClaimReward.SetActive(true);
     }
 
     public void FB() {

@@ -43,7 +43,7 @@ public class LevelTests : GameTest
 		Assert.Equal("Outfit2", Hero.heroArmoryMaterial.mainTexture.name);
 		Assert.Equal(0, Hero.heroMoveSpeed);
 		Run("click GameManager.OnCloseTutSlidePanels", "wait 1");
-		Assert.True(Z > 6 && UI.levelEndSlider.value > 0.03f);
+		Assert.True(Z > 6 && UI.levelEndSlider.value > 0.03f && !Shown("SlideSwipes"));
 		Assert.Equal(8, Int("BackButton"));
 	}
 

@@ -185,6 +185,8 @@ public class MainMenuTests : GameTest
 	public void RewardGemsAreAddedAndThePanelClosesStepByStep()
 	{
 		Start("MainMenu", () => { Returning(); Pref("TotalGems", 100); });
+		Assert.Equal(100, PlayerPrefs.GetInt("TotalGems"));
+		Run("click RewardSetup.ClaimReward", "wait 0.1");
 		var gems = Get<RewardGemScript>();
 		int val = int.Parse(gems.gemRewardText.text);
 		Assert.True(val >= 20 && val <= 150 && val % 10 == 0);
