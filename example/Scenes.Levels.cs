@@ -142,6 +142,11 @@ namespace Example
 			GameObject heroObj = Kit.Obj("Hero", null, "Player").At(0, 0.24f, 0);
 			var hero = heroObj.AddComponent<HeroScript>();
 			hero.heroAnimator = heroObj.AddComponent<Animator>();
+			// The controller's states whose clips end in the run (seconds of clip).
+			hero.heroAnimator.AddExit("CheckPoint", 0.5f, "HeroRun");
+			hero.heroAnimator.AddExit("ToRun", 1f, "HeroRun");
+			hero.heroAnimator.AddExit("JumpHigh", 1.5f, "HeroRun");
+			hero.heroAnimator.AddExit("JumpDown", 1f, "HeroRun");
 			hero.heroCollider = heroObj.AddComponent<CapsuleCollider>();
 			hero.heroCollider.center = new Vector3(0, 0.9f, 0);
 			hero.heroCollider.height = 1.8f;

@@ -113,6 +113,7 @@ public class LevelTests : GameTest
 		Assert.Equal(172, Z);
 		Run("event Hero EndHeroJumpHigh", "wait 2");
 		Assert.False(GM.shieldPowerup || Hero.heroRigidbody.isKinematic);
+		Assert.Equal("HeroRun", Hero.heroAnimator.currentState);
 		Assert.True(Z > 180 && !Hero.isHeroDead);
 	}
 
@@ -158,6 +159,7 @@ public class LevelTests : GameTest
 		Assert.Equal(40, Int("TotalGems"));
 		Run("wait 3.5");
 		Assert.True(Z > 75 && !Hero.isHeroDead);
+		Assert.Equal("HeroRun", Hero.heroAnimator.currentState); // the checkpoint clip ends in the run
 		Assert.Equal(8, Int("BackButton"));
 	}
 

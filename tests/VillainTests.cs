@@ -153,6 +153,8 @@ public class VillainTests : GameTest
 		Assert.Equal(56, Z, 1);
 		Assert.Equal(7, Hero.heroMoveSpeed);
 		Assert.False(Hero.isCinemeaticSceneOn);
+		Run("wait 1");
+		Assert.Equal("HeroRun", Hero.heroAnimator.currentState);
 	}
 
 	[Fact]

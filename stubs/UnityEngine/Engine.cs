@@ -211,6 +211,7 @@ namespace UnityEngine
 			Broadcast("Update");
 			RunInvokes();
 			Coroutine.RunAll();
+			Animator.Step();
 			Broadcast("LateUpdate");
 			RunDestroys();
 			SceneManager.EndOfFrame();

@@ -52,11 +52,37 @@ namespace UnityEngine
 		public bool applyRootMotion;
 		public readonly List<string> history = new List<string>();
 
-		void Enter(string state) { currentState = state; history.Add(state); }
+		readonly Dictionary<string, (float seconds, string next)> exits = new Dictionary<string, (float, string)>();
+		string exitTo;
+		float exitLeft;
+		static readonly List<Animator> playing = new List<Animator>();
+
+		/// <summary>
+		/// A transition with exit time, as a scene's controller declares it: the state passes to next
+		/// after seconds of the animator's own time, when its clip would end.
+		/// </summary>
+		public void AddExit(string state, float seconds, string next) { exits[state] = (seconds, next); }
+
+		void Enter(string state)
+		{
+			currentState = state; history.Add(state);
+			exitTo = null;
+			if (!exits.TryGetValue(state, out var e)) return;
+			(exitLeft, exitTo) = e;
+			if (!playing.Contains(this)) playing.Add(this);
+		}
+
+		/// <summary>Runs the exit transitions once a frame, after the Updates as Unity's animation step.</summary>
+		internal static void Step()
+		{
+			playing.RemoveAll(a => a.destroyed || a.exitTo == null);
+			foreach (Animator a in playing.ToArray())
+				if (a.enabled && a.gameObject.activeInHierarchy && (a.exitLeft -= Time.deltaTime * a.speed) <= 0f) a.Enter(a.exitTo);
+		}
 		public void Play(string stateName, int layer, float normalizedTime) { Enter(stateName); }
 		public void SetTrigger(string name) { Enter(name); }
 		public void ResetTrigger(string name) { }
-		public void Rebind() { currentState = ""; parameters.Clear(); }
+		public void Rebind() { currentState = ""; exitTo = null; parameters.Clear(); }
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { state = currentState }; }
