@@ -44,4 +44,16 @@ public abstract class GameTest : IDisposable
 	protected string Log { get { return output.ToString(); } }
 	protected string Scene { get { return SceneManager.GetActiveScene().name; } }
 	protected static T Get<T>() where T : Component { return (T)Game.Find(typeof(T).Name); }
+
+	// The levels.
+	protected static HeroScript Hero { get { return Get<HeroScript>(); } }
+	protected static float Z { get { return Hero.transform.position.z; } }
+	protected static bool Shown(string name) { return GameObject.Find(name) != null; }
+	protected static int Int(string key) { return PlayerPrefs.GetInt(key); }
+
+	/// <summary>A level with its tutorial slide already seen, as after the first level.</summary>
+	protected void Play(string scene, Action before = null)
+	{
+		Start(scene, () => { Pref("ShowTutOnce", 1); if (before != null) before(); });
+	}
 }

@@ -11,18 +11,8 @@ using Xunit;
 /// </summary>
 public class LevelTests : GameTest
 {
-	static HeroScript Hero { get { return Get<HeroScript>(); } }
 	static GameManager GM { get { return Get<GameManager>(); } }
 	static LevelUIManager UI { get { return Get<LevelUIManager>(); } }
-	static float Z { get { return Hero.transform.position.z; } }
-	static bool Shown(string name) { return GameObject.Find(name) != null; }
-	static int Int(string key) { return PlayerPrefs.GetInt(key); }
-
-	/// <summary>A level with its tutorial slide already seen, as after the first level.</summary>
-	void Play(string scene, Action before = null)
-	{
-		Start(scene, () => { Pref("ShowTutOnce", 1); if (before != null) before(); });
-	}
 
 	/// <summary>Runs on until the hero is at z (at 7 units a second).</summary>
 	void RunTo(float z) { Run("wait " + ((z - Z) / 7f).ToString(CultureInfo.InvariantCulture)); }
@@ -260,6 +250,11 @@ public class LevelTests : GameTest
 	public void PerFrameScriptsRunAndTheEditorHelpersWork()
 	{
 		Play("J1");
+		Image coin = GameObject.Find("CoinIcon").GetComponent<Image>();
+		Run("wait 0.1");
+		string first = coin.sprite.name;
+		Run("wait 0.1");
+		Assert.NotEqual(first, coin.sprite.name); // the HUD coin turns
 		Run("swipe right");
 		RunTo(95);
 		Assert.True(GameObject.Find("Chopper1").transform.position.z < 105);

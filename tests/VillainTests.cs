@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Xunit;
 
@@ -9,16 +8,7 @@ using Xunit;
 /// </summary>
 public class VillainTests : GameTest
 {
-	static HeroScript Hero { get { return Get<HeroScript>(); } }
-	static float Z { get { return Hero.transform.position.z; } }
-	static bool Shown(string name) { return GameObject.Find(name) != null; }
-	static int Int(string key) { return PlayerPrefs.GetInt(key); }
 	static readonly string[] Kill = { "tap", "event Hero AttackEndDeath", "event Hero EndAttack" };
-
-	void Play(string scene, Action before = null)
-	{
-		Start(scene, () => { Pref("ShowTutOnce", 1); if (before != null) before(); });
-	}
 
 	/// <summary>Into the left lane once the wall is passed, through the cinematic, on from z 56.</summary>
 	void LeftLanePastTheCinematic()
@@ -178,16 +168,5 @@ public class VillainTests : GameTest
 	{
 		Play("M26");
 		Assert.True(Shown("Snow") && !Shown("FlameDust"));
-	}
-
-	[Fact]
-	public void TheHudCoinTurns()
-	{
-		Play("M27");
-		UnityEngine.UI.Image coin = GameObject.Find("CoinIcon").GetComponent<UnityEngine.UI.Image>();
-		Run("wait 0.1");
-		string first = coin.sprite.name;
-		Run("wait 0.1");
-		Assert.NotEqual(first, coin.sprite.name);
 	}
 }
