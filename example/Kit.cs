@@ -30,6 +30,34 @@ namespace Example
 		/// <summary>A new object holding a Text.</summary>
 		public static Text Label(string name, Transform parent, string text = "") { Text t = Add<Text>(name, parent); t.text = text; return t; }
 
+		/// <summary>A new button: an Image with a Button that shows it.</summary>
+		public static Image Button(string name, Transform parent) { Image i = Add<Image>(name, parent); i.gameObject.AddComponent<Button>().targetGraphic = i; return i; }
+
+		/// <summary>A new box collider of size (w, h, d) at (x, y, z), a trigger or solid.</summary>
+		public static GameObject Box(string name, Transform parent, string tag, float x, float y, float z, float w, float h, float d, bool trigger)
+		{
+			GameObject g = Obj(name, parent, tag).At(x, y, z);
+			BoxCollider c = g.AddComponent<BoxCollider>();
+			c.size = new Vector3(w, h, d);
+			c.isTrigger = trigger;
+			return g;
+		}
+
+		/// <summary>
+		/// The settings box in a menu's settings panel: the music and sound sliders, which call bgm
+		/// and sfx when moved, and the close button, under an animated "Settings".
+		/// </summary>
+		public static void Settings(GameObject panel, out Slider bgmSlider, out Slider sfxSlider, Action bgm, Action sfx)
+		{
+			Transform box = Obj("Settings", panel.transform).transform;
+			box.gameObject.AddComponent<Animator>();
+			bgmSlider = Add<Slider>("BGMSlider", box);
+			sfxSlider = Add<Slider>("SFXSlider", box);
+			bgmSlider.onValueChanged.AddListener(v => bgm());
+			sfxSlider.onValueChanged.AddListener(v => sfx());
+			Button("CloseSettings", box);
+		}
+
 		public static GameObject At(this GameObject g, float x, float y, float z) { g.transform.position = new Vector3(x, y, z); return g; }
 
 		public static T Asset<T>(string name) where T : UnityEngine.Object, new() { return new T { name = name }; }

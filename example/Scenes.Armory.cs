@@ -14,7 +14,6 @@ namespace Example
 
 		static void BuildArmory()
 		{
-			Image Pic(string name, Transform parent, bool button = false) { Image i = Kit.Add<Image>(name, parent); if (button) i.gameObject.AddComponent<Button>(); return i; }
 			string[] tabNames = { "Outfits", "Upgrades", "Gems", "Gold" };
 
 			// The music first: the sound manager's Awake takes BGMCont.Instance.
@@ -32,10 +31,10 @@ namespace Example
 			GameObject content = Kit.Obj("Content", bg.transform);
 			content.AddComponent<Animator>();
 			scene.panelContent = content;
-			scene.tabSelectionImages = Kit.Arr(4, i => Pic(tabNames[i] + "Tab", content.transform, true));
+			scene.tabSelectionImages = Kit.Arr(4, i => Kit.Button(tabNames[i] + "Tab", content.transform));
 			scene.panels = Kit.Arr(4, i => Kit.Obj(tabNames[i] + "Panel", content.transform));
-			Pic("BackButton", content.transform, true);
-			Pic("SettingsButton", content.transform, true);
+			Kit.Button("BackButton", content.transform);
+			Kit.Button("SettingsButton", content.transform);
 
 			GameObject prize = Kit.Obj("PrizePanel", canvas);
 			prize.AddComponent<Animator>();
@@ -45,15 +44,9 @@ namespace Example
 			scene.totLives = lives.livesText = Kit.Label("Lives", prize.transform);
 			lives.lifeTime = Kit.Label("LifeTime", prize.transform);
 
-			scene.heroRotaionArea = Pic("HeroRotationArea", canvas).gameObject;
+			scene.heroRotaionArea = Kit.Add<Image>("HeroRotationArea", canvas).gameObject;
 			scene.panelSettings = Kit.Obj("SettingsPanel", canvas, active: false);
-			Transform settings = Kit.Obj("Settings", scene.panelSettings.transform).transform;
-			settings.gameObject.AddComponent<Animator>();
-			scene.settingsBgmSlider = Kit.Add<Slider>("BGMSlider", settings);
-			scene.settingsSfxSlider = Kit.Add<Slider>("SFXSlider", settings);
-			scene.settingsBgmSlider.onValueChanged.AddListener(v => scene.SetBGMVal());
-			scene.settingsSfxSlider.onValueChanged.AddListener(v => scene.SetSFXVal());
-			Pic("CloseSettings", settings, true);
+			Kit.Settings(scene.panelSettings, out scene.settingsBgmSlider, out scene.settingsSfxSlider, scene.SetBGMVal, scene.SetSFXVal);
 			scene.panelLoading = Kit.Label("LoadingPanel", canvas, "Loading...").gameObject;
 
 			GameObject rig = Kit.Obj("ArmoryCameraHero");
@@ -72,12 +65,12 @@ namespace Example
 			outfits.hero = Kit.Asset<Material>("HeroMaterial");
 			outfits.heroTextures = new Texture[4];
 			outfits.coinValue = new[] { 0, 1000, 2500, 5000 };
-			outfits.buttons = Kit.Arr(4, i => Pic("Outfit" + i, scene.panels[0].transform, true));
-			outfits.buttonLockArmory = Kit.Arr(4, i => Pic("Lock" + i, outfits.buttons[i].transform, true));
+			outfits.buttons = Kit.Arr(4, i => Kit.Button("Outfit" + i, scene.panels[0].transform));
+			outfits.buttonLockArmory = Kit.Arr(4, i => Kit.Button("Lock" + i, outfits.buttons[i].transform));
 			outfits.armoryPurchaseVal = Kit.Arr(4, i => Kit.Label("Price" + i, outfits.buttonLockArmory[i].transform));
-			outfits.buttonUnselectArmory = Kit.Arr(4, i => Pic("Select" + i, outfits.buttons[i].transform, true));
-			outfits.buttonsSelectArmory = Kit.Arr(4, i => Pic("Selected" + i, outfits.buttons[i].transform));
-			outfits.currentSelectedImage = Kit.Arr(4, i => Pic("Current" + i, outfits.buttons[i].transform));
+			outfits.buttonUnselectArmory = Kit.Arr(4, i => Kit.Button("Select" + i, outfits.buttons[i].transform));
+			outfits.buttonsSelectArmory = Kit.Arr(4, i => Kit.Add<Image>("Selected" + i, outfits.buttons[i].transform));
+			outfits.currentSelectedImage = Kit.Arr(4, i => Kit.Add<Image>("Current" + i, outfits.buttons[i].transform));
 
 			// Tab 1: the upgrades; prices in *TimerVal, durations (s) in *CoinValues.
 			var special = Kit.Add<SpecialManager>("SpecialManager");
@@ -89,13 +82,13 @@ namespace Example
 			special.currentMaxTimerVal = Kit.Label("MagnetTime", magnet);
 			special.hideMagentText = Kit.Label("MagnetNextLabel", magnet, "Next:");
 			special.textMagnetVal = Kit.Label("MagnetNext", magnet);
-			special.buttonMagnet = Pic("MagnetBuy", magnet, true).gameObject;
+			special.buttonMagnet = Kit.Button("MagnetBuy", magnet).gameObject;
 			special.incMagnetVal = Kit.Label("MagnetPrice", special.buttonMagnet.transform);
 			special.maxReachedMagnet = Kit.Label("MagnetMax", magnet, "Max");
 			special.currentMaxShieldVal = Kit.Label("ShieldTime", shield);
 			special.hideShieldText = Kit.Label("ShieldNextLabel", shield, "Next:");
 			special.textShieldVal = Kit.Label("ShieldNext", shield);
-			special.buttonShield = Pic("ShieldBuy", shield, true).gameObject;
+			special.buttonShield = Kit.Button("ShieldBuy", shield).gameObject;
 			special.incShieldVal = Kit.Label("ShieldPrice", special.buttonShield.transform);
 			special.maxReachedShield = Kit.Label("ShieldMax", shield, "Max");
 
@@ -104,13 +97,13 @@ namespace Example
 			iap.isGameScene = false;
 			iap.moneyVals = new[] { 99, 199, 399, 799 };
 			iap.gemReqVal = new[] { 125, 280, 600, 1200 };
-			var packs = Kit.Arr(4, i => Pic("GemPack" + i, scene.panels[2].transform, true));
+			var packs = Kit.Arr(4, i => Kit.Button("GemPack" + i, scene.panels[2].transform));
 			iap.inAppButtons = Kit.Arr(4, i => packs[i].GetComponent<Button>());
 			iap.gemsReq = Kit.Arr(4, i => Kit.Label("GemAmount" + i, packs[i].transform));
 			iap.moneyText = Kit.Arr(4, i => Kit.Label("GemPrice" + i, packs[i].transform));
 			iap.gemsVals = new[] { 10, 50, 100, 200 };
 			iap.goldReqVal = new[] { 100, 500, 1000, 2000 };
-			var gold = Kit.Arr(4, i => Pic("GoldPack" + i, scene.panels[3].transform, true));
+			var gold = Kit.Arr(4, i => Kit.Button("GoldPack" + i, scene.panels[3].transform));
 			iap.goldReq = Kit.Arr(4, i => Kit.Label("Gold" + i, gold[i].transform));
 			iap.gemsText = Kit.Arr(4, i => Kit.Label("GoldCost" + i, gold[i].transform));
 		}

@@ -17,10 +17,9 @@ namespace Example
 		{
 			GameObject Btn(string name, Transform parent, bool animated = false)
 			{
-				Image i = Kit.Add<Image>(name, parent);
-				i.gameObject.AddComponent<Button>().targetGraphic = i;
-				if (animated) i.gameObject.AddComponent<Animator>();
-				return i.gameObject;
+				GameObject g = Kit.Button(name, parent).gameObject;
+				if (animated) g.AddComponent<Animator>();
+				return g;
 			}
 			GameObject Panel(string name, Transform parent, bool animated = false)
 			{
@@ -100,13 +99,7 @@ namespace Example
 			ui.panelInApp = Panel("PanelInApp", canvas);
 			ui.settingsPanel = Panel("SettingsPanel", canvas);
 			ui.settingsPanel.AddComponent<Image>().enabled = false;
-			Transform settings = Kit.Obj("Settings", ui.settingsPanel.transform).transform;
-			settings.gameObject.AddComponent<Animator>();
-			ui.settingsBgmSlider = Kit.Add<Slider>("BGMSlider", settings);
-			ui.settingsSfxSlider = Kit.Add<Slider>("SFXSlider", settings);
-			ui.settingsBgmSlider.onValueChanged.AddListener(v => ui.SetBGMVal());
-			ui.settingsSfxSlider.onValueChanged.AddListener(v => ui.SetSFXVal());
-			Btn("CloseSettings", settings);
+			Kit.Settings(ui.settingsPanel, out ui.settingsBgmSlider, out ui.settingsSfxSlider, ui.SetBGMVal, ui.SetSFXVal);
 
 			ui.comingsoon = Kit.Label("ComingSoon", canvas, "Coming soon").gameObject;
 			ui.comingsoon.SetActive(false);

@@ -20,15 +20,6 @@ namespace Example
 			for (int n = 1; n <= NewDemoCount; n++) builders["New_Demo " + n] = () => Kit.Add<Camera>("Main Camera", tag: "MainCamera");
 		}
 
-		static GameObject OlderButton(string name, Transform parent)
-		{
-			Image i = Kit.Add<Image>(name, parent);
-			i.gameObject.AddComponent<Button>().targetGraphic = i;
-			return i.gameObject;
-		}
-
-		static Text OlderLabel(string name, Transform parent) { return Kit.Add<Text>(name, parent); }
-
 		static void BuildCombatSystem()
 		{
 			Kit.Add<Camera>("Main Camera", tag: "MainCamera").gameObject.At(0, 6, -6).AddComponent<CameraShake>();
@@ -56,7 +47,7 @@ namespace Example
 				e.isSoldier = kind == 0; e.isMC = kind == 1; e.isJC = kind == 2;
 				e.jcLifeCount = 3;
 				e.isEnemyAlive = inPlace ? 1 : 0;
-				e.jclife = OlderLabel("Life", e.transform);
+				e.jclife = Kit.Label("Life", e.transform);
 				return e;
 			}
 			manager.enemies = new[] { Enemy("SoldierUp", 0, true), Enemy("SoldierDown", 0, true), Enemy("MCLeft", 1, true), Enemy("JCRight", 2, true) };
@@ -64,8 +55,8 @@ namespace Example
 			manager.maxEnemies = new List<GameObject> { Enemy("MCNext", 1, false).gameObject.At(0, 0, 12), Enemy("SoldierNext", 0, false).gameObject.At(0, 0, 10) };
 
 			manager.endPanel = Kit.Obj("EndPanel");
-			manager.textResult = OlderLabel("Result", manager.endPanel.transform);
-			OlderButton("RestartButton", manager.endPanel.transform);
+			manager.textResult = Kit.Label("Result", manager.endPanel.transform);
+			Kit.Button("RestartButton", manager.endPanel.transform);
 
 			// InputManager reads the runner hero's pause and chase flags on every release: the
 			// level scripts are kept, switched off, with their own objects beneath them.
@@ -89,14 +80,14 @@ namespace Example
 
 			Transform canvas = Kit.Obj("Canvas").transform;
 			Transform top = Kit.Obj("TopBar", canvas).transform;
-			temp.totalGemsCount = OlderLabel("TotalGems", top);
-			temp.totalLivesCount = OlderLabel("TotalLives", top);
-			temp.totalCoinsCount = OlderLabel("TotalCoins", top);
-			for (int n = 1; n <= NewDemoCount; n++) OlderButton("Level" + n, canvas);
+			temp.totalGemsCount = Kit.Label("TotalGems", top);
+			temp.totalLivesCount = Kit.Label("TotalLives", top);
+			temp.totalCoinsCount = Kit.Label("TotalCoins", top);
+			for (int n = 1; n <= NewDemoCount; n++) Kit.Button("Level" + n, canvas);
 			temp.levelSelectionPanel = Kit.Obj("PrizePanel", canvas, active: false);
-			temp.gemsCount = OlderLabel("Gems", temp.levelSelectionPanel.transform);
-			temp.livesCount = OlderLabel("Lives", temp.levelSelectionPanel.transform);
-			OlderButton("PlayButton", temp.levelSelectionPanel.transform);
+			temp.gemsCount = Kit.Label("Gems", temp.levelSelectionPanel.transform);
+			temp.livesCount = Kit.Label("Lives", temp.levelSelectionPanel.transform);
+			Kit.Button("PlayButton", temp.levelSelectionPanel.transform);
 		}
 
 		static void BuildMenuPanels()
@@ -106,7 +97,7 @@ namespace Example
 			Transform left = Kit.Obj("LeftPanel", canvas).transform, right = Kit.Obj("RightPanel", canvas).transform, top = Kit.Obj("TopPanel", canvas).transform;
 			string[] tabs = { "Play", "Stats", "Store", "Settings" };
 			// The play tab is the one showing; the others are greyed and hidden.
-			menu.LeftPanel = Kit.Arr(5, i => OlderButton((i < 4 ? tabs[i] : "Back") + "LeftButton", left).GetComponent<Image>());
+			menu.LeftPanel = Kit.Arr(5, i => Kit.Button((i < 4 ? tabs[i] : "Back") + "LeftButton", left));
 			for (int i = 1; i < 5; i++) menu.LeftPanel[i].color = Color.grey;
 			menu.RightPanel = Kit.Arr(4, i => Kit.Obj(tabs[i] + "RightPanel", right, active: i == 0));
 			menu.TopPanel = Kit.Arr(4, i => Kit.Obj(tabs[i] + "TopPanel", top, active: i == 0));
@@ -116,7 +107,7 @@ namespace Example
 			menu.StoreRightPanel = menu.RightPanel[2]; menu.SettingsRightPanel = menu.RightPanel[3];
 			menu.PlayTopPanel = menu.TopPanel[0]; menu.StatsTopPanel = menu.TopPanel[1];
 			menu.StoreTopPanel = menu.TopPanel[2]; menu.SettingsTopPanel = menu.TopPanel[3];
-			foreach (string map in new[] { "Prison", "Mountain", "Castle" }) OlderButton(map + "MapButton", menu.PlayRightPanel.transform);
+			foreach (string map in new[] { "Prison", "Mountain", "Castle" }) Kit.Button(map + "MapButton", menu.PlayRightPanel.transform);
 			menu.PrisonPanel = Kit.Obj("PrisonPanel", right, active: false);
 			menu.MountainPanel = Kit.Obj("MountainPanel", right, active: false);
 			menu.CastlePanel = Kit.Obj("CastlePanel", right, active: false);

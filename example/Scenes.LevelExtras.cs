@@ -22,14 +22,7 @@ namespace Example
 		static partial void AddLevelExtras(string scene, int level)
 		{
 			Transform track = GameObject.Find("Track").transform;
-			GameObject Zone(string name, Transform parent, string tag, float x, float z, float w, float d)
-			{
-				GameObject g = Kit.Obj(name, parent, tag).At(x, 1.5f, z);
-				BoxCollider c = g.AddComponent<BoxCollider>();
-				c.size = new Vector3(w, 3, d);
-				c.isTrigger = true;
-				return g;
-			}
+			GameObject Zone(string name, Transform parent, string tag, float x, float z, float w, float d) { return Kit.Box(name, parent, tag, x, 1.5f, z, w, 3, d, true); }
 			// A body that trips the track's triggers: a trigger box and a kinematic Rigidbody.
 			GameObject Body(string name, string tag, float y, float z)
 			{

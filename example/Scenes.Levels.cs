@@ -41,27 +41,18 @@ namespace Example
 
 		static void BuildLevel(string scene, int level)
 		{
-			Button Btn(string name, Transform parent) { Image i = Kit.Add<Image>(name, parent); Button b = i.gameObject.AddComponent<Button>(); b.targetGraphic = i; return b; }
 			GameObject Panel(string name, Transform parent, bool active = true) { return Kit.Obj(name, parent, active: active); }
-			GameObject Box(string name, Transform parent, string tag, float x, float y, float z, float w, float h, float d, bool trigger)
-			{
-				GameObject g = Kit.Obj(name, parent, tag).At(x, y, z);
-				BoxCollider c = g.AddComponent<BoxCollider>();
-				c.size = new Vector3(w, h, d);
-				c.isTrigger = trigger;
-				return g;
-			}
 
 			// The level end first: its Awake gives the GameManager the sub-chapter before the
 			// GameManager's own Awake reads it.
-			GameObject end = Box("LevelEnd", null, "LevelEnd", 0, 1.5f, 200, 7, 3, 1, true);
+			GameObject end = Kit.Box("LevelEnd", null, "LevelEnd", 0, 1.5f, 200, 7, 3, 1, true);
 			end.AddComponent<EndScene>();
 
 			// Ground: the gap at z 125-133 is in the middle lane only.
 			Transform track = Kit.Obj("Track").transform;
 			GameObject Ground(string name, float x, float w, float z0, float z1)
 			{
-				GameObject g = Box(name, track, "Ground", x, -0.2f, (z0 + z1) / 2, w, 1, z1 - z0, false);
+				GameObject g = Kit.Box(name, track, "Ground", x, -0.2f, (z0 + z1) / 2, w, 1, z1 - z0, false);
 				Ground gr = g.AddComponent<Ground>();
 				gr.trackSize = 3;
 				gr.xval = 2.2f;
@@ -73,22 +64,22 @@ namespace Example
 			Ground("Ground2", 0, 6.6f, 133, 240);
 
 			Transform coins = Kit.Obj("Coins", track).transform;
-			for (int i = 0; i < 5; i++) Box("Coin" + (i + 1), coins, "Coin", 0, 1, 10 + 2 * i, 0.6f, 0.6f, 0.6f, true);
-			for (int i = 0; i < 5; i++) Box("Coin" + (i + 6), coins, "Coin", -2.2f, 1, 32 + 2 * i, 0.6f, 0.6f, 0.6f, true);
-			for (int i = 0; i < 5; i++) Box("Coin" + (i + 11), coins, "Coin", 2.2f, 1, 180 + 2 * i, 0.6f, 0.6f, 0.6f, true);
-			Box("Magnet", track, "CoinPowerup", 0, 1, 26, 0.8f, 0.8f, 0.8f, true);
-			Box("Shield", track, "ShieldPowerup", 0, 1, 140, 0.8f, 0.8f, 0.8f, true);
+			for (int i = 0; i < 5; i++) Kit.Box("Coin" + (i + 1), coins, "Coin", 0, 1, 10 + 2 * i, 0.6f, 0.6f, 0.6f, true);
+			for (int i = 0; i < 5; i++) Kit.Box("Coin" + (i + 6), coins, "Coin", -2.2f, 1, 32 + 2 * i, 0.6f, 0.6f, 0.6f, true);
+			for (int i = 0; i < 5; i++) Kit.Box("Coin" + (i + 11), coins, "Coin", 2.2f, 1, 180 + 2 * i, 0.6f, 0.6f, 0.6f, true);
+			Kit.Box("Magnet", track, "CoinPowerup", 0, 1, 26, 0.8f, 0.8f, 0.8f, true);
+			Kit.Box("Shield", track, "ShieldPowerup", 0, 1, 140, 0.8f, 0.8f, 0.8f, true);
 
 			// The obstacles, named as GameObjectFind.AssignVal sorts them for their sounds.
 			Transform obstacles = Kit.Obj("Obstacles", track).transform;
-			Box("Wheel_Trap1", obstacles, "Obst", -2.2f, 1.65f, 15, 1.5f, 2.7f, 14, false);
-			Box("Spike_Pe1", obstacles, "Obst", 0, 0.5f, 50, 1.5f, 0.4f, 1, false);
-			Box("Spike_Pe2", obstacles, "Obst", 0, 0.5f, 150, 1.5f, 0.4f, 1, false);
+			Kit.Box("Wheel_Trap1", obstacles, "Obst", -2.2f, 1.65f, 15, 1.5f, 2.7f, 14, false);
+			Kit.Box("Spike_Pe1", obstacles, "Obst", 0, 0.5f, 50, 1.5f, 0.4f, 1, false);
+			Kit.Box("Spike_Pe2", obstacles, "Obst", 0, 0.5f, 150, 1.5f, 0.4f, 1, false);
 			// A gate the hero slides under; the prison villain breaks it (its trigger child).
 			GameObject gate = Kit.Obj("Gate1", obstacles).At(0, 0, 65);
-			Box("GateTrigger", gate.transform, "BreakObst", 0, 2, 65, 2, 2, 1, true);
-			GameObject chopper = Box("Chopper1", obstacles, "Obst", 0, 1.5f, 110, 1.5f, 2.4f, 1, false);
-			MoveBlockZ mover = Box("MoveBlockTrigger", track, "ObstMoveZ", 0, 1.5f, 85, 7, 3, 1, true).AddComponent<MoveBlockZ>();
+			Kit.Box("GateTrigger", gate.transform, "BreakObst", 0, 2, 65, 2, 2, 1, true);
+			GameObject chopper = Kit.Box("Chopper1", obstacles, "Obst", 0, 1.5f, 110, 1.5f, 2.4f, 1, false);
+			MoveBlockZ mover = Kit.Box("MoveBlockTrigger", track, "ObstMoveZ", 0, 1.5f, 85, 7, 3, 1, true).AddComponent<MoveBlockZ>();
 			mover.moveObstZ = chopper;
 			mover.moveBy = 2;
 			mover.blockSize = 4;
@@ -97,10 +88,10 @@ namespace Example
 			obstManager.obstacles = new[] { gate };
 			Kit.Add<GameObjectFind>("TrapSounds").parentObj = obstacles;
 
-			Box("JumpDownZone", track, "JumpDown", 0, 1, 118, 2, 2, 6, true);
-			GameObject jumpHigh = Box("JumpHighZone", track, "JumpHigh", 0, 1, 163, 2, 2, 6, true);
+			Kit.Box("JumpDownZone", track, "JumpDown", 0, 1, 118, 2, 2, 6, true);
+			GameObject jumpHigh = Kit.Box("JumpHighZone", track, "JumpHigh", 0, 1, 163, 2, 2, 6, true);
 			Transform jumpTarget = Kit.Obj("JumpTarget", jumpHigh.transform).At(0, 0.24f, 172).transform;
-			CheckPoint checkPoint = Box("CheckPoint", track, null, 0, 1.5f, 75, 7, 3, 1, true).AddComponent<CheckPoint>();
+			CheckPoint checkPoint = Kit.Box("CheckPoint", track, null, 0, 1.5f, 75, 7, 3, 1, true).AddComponent<CheckPoint>();
 
 			// Prefabs the scripts instantiate.
 			Transform prefabs = Kit.Obj("Prefabs", active: false).transform;
@@ -219,19 +210,19 @@ namespace Example
 			ui.levelEndSlider = Kit.Add<Slider>("LevelProgress", hud.transform);
 			Transform powerup = Kit.Obj("Powerup", hud.transform).transform;
 			ui.powerupUI = Kit.Add<Image>("PowerupTime", powerup);
-			ui.pauseButton = Btn("PauseButton", hud.transform).gameObject;
-			Btn("ScreenshotButton", hud.transform);
+			ui.pauseButton = Kit.Button("PauseButton", hud.transform).gameObject;
+			Kit.Button("ScreenshotButton", hud.transform);
 
 			ui.panelPause = Panel("PanelPause", canvas);
-			Btn("ResumeButton", ui.panelPause.transform);
-			Btn("SettingsButton", ui.panelPause.transform);
-			Btn("QuitButton", ui.panelPause.transform);
+			Kit.Button("ResumeButton", ui.panelPause.transform);
+			Kit.Button("SettingsButton", ui.panelPause.transform);
+			Kit.Button("QuitButton", ui.panelPause.transform);
 			ui.panelSettings = Panel("PanelSettings", canvas);
-			Btn("CloseButton", ui.panelSettings.transform);
+			Kit.Button("CloseButton", ui.panelSettings.transform);
 			ui.panelPauseDecision = Panel("PanelPauseDecision", canvas);
 			Kit.Label("Question", ui.panelPauseDecision.transform, "Quit the level?");
-			Btn("YesButton", ui.panelPauseDecision.transform);
-			Btn("NoButton", ui.panelPauseDecision.transform);
+			Kit.Button("YesButton", ui.panelPauseDecision.transform);
+			Kit.Button("NoButton", ui.panelPauseDecision.transform);
 
 			ui.panelLevelFailed = Panel("PanelLevelFailed", canvas);
 			Transform failed = Kit.Obj("FailedWindow", ui.panelLevelFailed.transform).transform;
@@ -243,33 +234,33 @@ namespace Example
 			ui.panelContinue = Panel("PanelContinue", failed);
 			ui.continuePanelTimer = Kit.Label("ContinueTimer", ui.panelContinue.transform);
 			ui.continuePanelTotalDistText = Kit.Label("Progress", ui.panelContinue.transform);
-			Btn("ContinueButton", ui.panelContinue.transform);
+			Kit.Button("ContinueButton", ui.panelContinue.transform);
 			ui.panelContinueYes = Panel("PanelContinueYes", failed);
-			Btn("ContinueWithGemsButton", ui.panelContinueYes.transform);
-			ui.watchVideoButton = Btn("WatchVideoButton", ui.panelContinueYes.transform);
-			Btn("BackButton", ui.panelContinueYes.transform);
+			Kit.Button("ContinueWithGemsButton", ui.panelContinueYes.transform);
+			ui.watchVideoButton = Kit.Button("WatchVideoButton", ui.panelContinueYes.transform).GetComponent<Button>();
+			Kit.Button("BackButton", ui.panelContinueYes.transform);
 			ui.adRestrictPanel = Panel("AdRestrict", failed);
 			ui.adRestrictPanel.AddComponent<Animator>();
 			ui.adRestrictPanel.AddComponent<PanelRestrict>();
 			ui.panelBackToMenu = Panel("PanelBackToMenu", failed);
 			Text lives2 = Kit.Label("Lives", ui.panelBackToMenu.transform);
 			Text lifeTime2 = Kit.Label("NextLife", ui.panelBackToMenu.transform);
-			Btn("MenuButton", ui.panelBackToMenu.transform);
-			Btn("RetryButton", ui.panelBackToMenu.transform);
-			Btn("RetryWithGemsButton", ui.panelBackToMenu.transform);
-			Btn("RetryWithAdButton", ui.panelBackToMenu.transform);
+			Kit.Button("MenuButton", ui.panelBackToMenu.transform);
+			Kit.Button("RetryButton", ui.panelBackToMenu.transform);
+			Kit.Button("RetryWithGemsButton", ui.panelBackToMenu.transform);
+			Kit.Button("RetryWithAdButton", ui.panelBackToMenu.transform);
 			ui.panelNoLives = Panel("PanelNoLives", canvas);
 			Kit.Label("NoLives", ui.panelNoLives.transform, "No lives left");
-			Btn("CloseButton", ui.panelNoLives.transform);
+			Kit.Button("CloseButton", ui.panelNoLives.transform);
 
 			ui.panelPurchaseGemWarnig = Panel("PanelGemWarning", canvas);
 			Kit.Label("Warning", ui.panelPurchaseGemWarnig.transform, "Not enough gems");
-			Btn("ShopButton", ui.panelPurchaseGemWarnig.transform);
-			Btn("CloseButton", ui.panelPurchaseGemWarnig.transform);
+			Kit.Button("ShopButton", ui.panelPurchaseGemWarnig.transform);
+			Kit.Button("CloseButton", ui.panelPurchaseGemWarnig.transform);
 			ui.panelInApp = Panel("PanelInApp", canvas);
 			ui.inApptextGems = Kit.Label("TotalGems", ui.panelInApp.transform);
-			Button[] gemButtons = Kit.Arr(4, i => Btn("Gems" + i, ui.panelInApp.transform));
-			Btn("CloseButton", ui.panelInApp.transform);
+			Button[] gemButtons = Kit.Arr(4, i => Kit.Button("Gems" + i, ui.panelInApp.transform).GetComponent<Button>());
+			Kit.Button("CloseButton", ui.panelInApp.transform);
 
 			ui.panelLevelCompleted = Panel("PanelLevelCompleted", canvas);
 			Kit.Label("Completed", ui.panelLevelCompleted.transform, "LEVEL COMPLETED");
@@ -277,17 +268,17 @@ namespace Example
 			ui.LevelCompTotGems = Kit.Label("TotalGems", ui.panelLevelCompleted.transform);
 			Text lives = Kit.Label("Lives", ui.panelLevelCompleted.transform);
 			Text lifeTime = Kit.Label("NextLife", ui.panelLevelCompleted.transform);
-			Btn("MenuButton", ui.panelLevelCompleted.transform);
+			Kit.Button("MenuButton", ui.panelLevelCompleted.transform);
 
 			GameObject slides = Panel("PanelSlides", canvas);
 			string[] slideNames = { "SlideSwipes", "SlideVillain", "SlideJumps", "SlideMountain" };
 			GameObject[] slideLevels = Kit.Arr(4, i => Panel(slideNames[i], slides.transform, false));
-			Btn("CloseSlideButton", slides.transform);
+			Kit.Button("CloseSlideButton", slides.transform);
 
 			GameObject shot = Panel("PanelScreenshot", canvas, false);
 			RawImage picture = Kit.Add<RawImage>("Picture", shot.transform);
-			Btn("ShareButton", shot.transform);
-			Btn("CloseButton", shot.transform);
+			Kit.Button("ShareButton", shot.transform);
+			Kit.Button("CloseButton", shot.transform);
 			GameObject flash = Panel("PanelFlash", canvas);
 
 			// The managers.
