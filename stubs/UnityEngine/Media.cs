@@ -9,7 +9,6 @@ namespace UnityEngine
 {
 	public class AudioClip : Object
 	{
-		public float length;
 	}
 
 	public class AudioSource : Behaviour
@@ -17,14 +16,11 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f;
 		public float spatialBlend;
-		public int priority = 128;
 		public bool loop, playOnAwake = true;
 		bool playing;
-		/// <summary>The clips played, newest last (one-shots included).</summary>
-		public readonly List<AudioClip> played = new List<AudioClip>();
 		public bool isPlaying { get { return playing; } }
-		public void Play() { playing = true; played.Add(clip); }
-		public void PlayOneShot(AudioClip c) { played.Add(c); }
+		public void Play() { playing = true; }
+		public void PlayOneShot(AudioClip c) { }
 		public void Stop() { playing = false; }
 	}
 

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: physics without forces. Every fixed step the enabled colliders
 // of active objects (box, capsule, sphere: centre and size, no rotation) are tested for overlap,
 // touching included, and trigger and collision messages are sent by Unity's rules. Raycasts hit
-// the nearest collider along the ray. Gravity and forces are recorded, not simulated.
+// the nearest collider along the ray. Gravity and forces are not simulated.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -62,9 +62,7 @@ namespace UnityEngine
 		public bool isKinematic;
 		public bool useGravity = true;
 		public RigidbodyConstraints constraints;
-		/// <summary>Forces are recorded, not simulated.</summary>
-		public readonly List<Vector3> forces = new List<Vector3>();
-		public void AddForce(Vector3 force) { forces.Add(force); }
+		public void AddForce(Vector3 force) { }
 	}
 
 	public class Collision

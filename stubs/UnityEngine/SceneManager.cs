@@ -15,7 +15,7 @@ namespace UnityEngine.SceneManagement
 	{
 		/// <summary>Builds the named scene's objects; returns false for an unknown name. Set by the example.</summary>
 		public static Func<string, bool> loader;
-		/// <summary>The scene names in build order, for loading by index.</summary>
+		/// <summary>The scene names in build order.</summary>
 		public static List<string> buildScenes = new List<string>();
 
 		static Scene active;
@@ -28,7 +28,6 @@ namespace UnityEngine.SceneManagement
 		public static Scene GetActiveScene() { return active; }
 
 		public static void LoadScene(string sceneName) { pending = sceneName; pendingOp = null; }
-		public static void LoadScene(int index) { LoadScene(buildScenes[index]); }
 
 		public static AsyncOperation LoadSceneAsync(string sceneName)
 		{
@@ -36,7 +35,6 @@ namespace UnityEngine.SceneManagement
 			asyncQueue.Add(op);
 			return op;
 		}
-		public static AsyncOperation LoadSceneAsync(int index) { return LoadSceneAsync(buildScenes[index]); }
 
 		/// <summary>Loads the scene now, as the start does.</summary>
 		public static void LoadNow(string sceneName)

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: Social and its platform interfaces. The default platform
-// keeps the reports and logs them, as Unity's local platform does.
+// logs the reports, as Unity's local platform does.
 using System;
-using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine.SocialPlatforms
@@ -21,18 +20,20 @@ namespace UnityEngine.SocialPlatforms
 		void ShowLeaderboardUI();
 	}
 
-	/// <summary>Unity's local platform: reports are kept and logged.</summary>
+	/// <summary>Unity's local platform: the sign-in, reports and shows are logged under the platform's name.</summary>
 	public class Local : ISocialPlatform, ILocalUser
 	{
-		public readonly List<string> reports = new List<string>();
+		readonly string platformName;
+		public Local() : this("Social") { }
+		protected Local(string platformName) { this.platformName = platformName; }
 		public ILocalUser localUser { get { return this; } }
 		public bool authenticated { get; private set; }
-		public void Authenticate(Action<bool> callback) { authenticated = true; Debug.Log("Social: local user authenticated"); if (callback != null) callback(true); }
-		public void ReportProgress(string achievementID, double progress, Action<bool> callback) { Report("Social: ReportProgress " + achievementID + " " + progress, callback); }
-		public void ReportScore(long score, string board, Action<bool> callback) { Report("Social: ReportScore " + score + " " + board, callback); }
-		public void ShowAchievementsUI() { Debug.Log("Social: ShowAchievementsUI"); }
-		public void ShowLeaderboardUI() { Debug.Log("Social: ShowLeaderboardUI"); }
-		void Report(string line, Action<bool> callback) { reports.Add(line); Debug.Log(line); if (callback != null) callback(true); }
+		public void Authenticate(Action<bool> callback) { authenticated = true; Debug.Log(platformName + ": local user authenticated"); if (callback != null) callback(true); }
+		public void ReportProgress(string achievementID, double progress, Action<bool> callback) { Report(platformName + ": ReportProgress " + achievementID + " " + progress, callback); }
+		public void ReportScore(long score, string board, Action<bool> callback) { Report(platformName + ": ReportScore " + score + " " + board, callback); }
+		public void ShowAchievementsUI() { Debug.Log(platformName + ": ShowAchievementsUI"); }
+		public void ShowLeaderboardUI() { Debug.Log(platformName + ": ShowLeaderboardUI"); }
+		void Report(string line, Action<bool> callback) { Debug.Log(line); if (callback != null) callback(true); }
 	}
 }
 

@@ -1,7 +1,5 @@
 // Stand-in for the Google Play Games plug-in (GooglePlayGames): once activated it is Social.Active;
-// its local user signs in successfully and the reports are kept and logged.
-using System;
-using System.Collections.Generic;
+// its local user signs in successfully and the reports are logged.
 using GooglePlayGames.BasicApi;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
@@ -22,15 +20,16 @@ namespace GooglePlayGames.BasicApi
 
 namespace GooglePlayGames
 {
-	public class PlayGamesPlatform : ISocialPlatform, ILocalUser
+	/// <summary>Unity's local platform, logging as "Play Games".</summary>
+	public class PlayGamesPlatform : Local
 	{
 		static PlayGamesPlatform instance;
 		public static bool DebugLogEnabled { get; set; }
 		public static PlayGamesPlatform Instance { get { return instance ?? (instance = new PlayGamesPlatform()); } }
 
-		public readonly List<string> reports = new List<string>();
-		public ILocalUser localUser { get { return this; } }
-		public bool authenticated { get; private set; }
+		public PlayGamesPlatform() : base("Play Games")
+		{
+		}
 
 		public static void InitializeInstance(PlayGamesClientConfiguration configuration)
 		{
@@ -43,46 +42,6 @@ namespace GooglePlayGames
 			Social.Active = Instance;
 			Debug.Log("Play Games: activated as Social.Active");
 			return Instance;
-		}
-
-		public void Authenticate(Action<bool> callback)
-		{
-			authenticated = true;
-			Debug.Log("Play Games: local user authenticated");
-			if (callback != null)
-			{
-				callback(true);
-			}
-		}
-
-		public void ReportProgress(string achievementID, double progress, Action<bool> callback)
-		{
-			Report("Play Games: ReportProgress " + achievementID + " " + progress, callback);
-		}
-
-		public void ReportScore(long score, string board, Action<bool> callback)
-		{
-			Report("Play Games: ReportScore " + score + " " + board, callback);
-		}
-
-		public void ShowAchievementsUI()
-		{
-			Debug.Log("Play Games: ShowAchievementsUI");
-		}
-
-		public void ShowLeaderboardUI()
-		{
-			Debug.Log("Play Games: ShowLeaderboardUI");
-		}
-
-		void Report(string line, Action<bool> callback)
-		{
-			reports.Add(line);
-			Debug.Log(line);
-			if (callback != null)
-			{
-				callback(true);
-			}
 		}
 	}
 }
