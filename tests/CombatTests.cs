@@ -20,7 +20,7 @@ public class CombatTests : GameTest
 		Assert.StartsWith(m.enemies[m.targetEnemyPos].isSoldier ? "Soldier_Combat_Attack" : m.enemies[m.targetEnemyPos].isMC ? "MC_AttackReady" : "JC_AttackReady",
 			m.enemies[m.targetEnemyPos].animController.currentState);
 
-		Run("swipe up", "swipe down", "event Hero HeroHit", "event Hero EndAttack"); // down is refused mid-strike
+		Run("swipe up", "swipe down", "event Hero HeroHit", "event Hero EndAttack");
 		Assert.Equal(1, m.enemies[1].isEnemyAlive);
 		Run("event SoldierUp EnemyDeath", "wait 1");
 		Strike("up"); Run("wait 1");

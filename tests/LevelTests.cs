@@ -149,7 +149,7 @@ public class LevelTests : GameTest
 		Assert.Equal(40, Int("TotalGems"));
 		Run("wait 3.5");
 		Assert.True(Z > 75 && !Hero.isHeroDead);
-		Assert.Equal("HeroRun", Hero.heroAnimator.currentState); // the checkpoint clip ends in the run
+		Assert.Equal("HeroRun", Hero.heroAnimator.currentState);
 		Assert.Equal(8, Int("BackButton"));
 	}
 
@@ -254,7 +254,7 @@ public class LevelTests : GameTest
 		Run("wait 0.1");
 		string first = coin.sprite.name;
 		Run("wait 0.1");
-		Assert.NotEqual(first, coin.sprite.name); // the HUD coin turns
+		Assert.NotEqual(first, coin.sprite.name);
 		Run("swipe right");
 		RunTo(95);
 		Assert.True(GameObject.Find("Chopper1").transform.position.z < 105);

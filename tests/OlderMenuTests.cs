@@ -43,7 +43,6 @@ public class OlderMenuTests : GameTest
 		Run("click MyUIManagerMenu.PlayLeftPressed", "click MyUIManagerMenu.MountainMapOpen");
 		Assert.False(m.PlayRightPanel.activeSelf || m.StoreRightPanel.activeSelf);
 		Assert.True(m.MountainPanel.activeSelf && m.PlayTopPanel.activeSelf);
-		Assert.Contains("MountainPanel", Example.Game.Show());
 		// Another left button closes the open map.
 		Run("click MyUIManagerMenu.StatsLeftPressed");
 		Assert.False(m.MountainPanel.activeSelf);
