@@ -42,8 +42,8 @@ namespace Example
 				case "click": Click(a[1], a.Length > 2 ? a[2] : null); Engine.Frame(); break;
 				case "slider": MoveSlider(a[1], float.Parse(a[2], CultureInfo.InvariantCulture)); Engine.Frame(); break;
 				case "swipe": Swipe(a[1]); break;
-				// A finger never lands quite still: the tap moves a pixel or two before it lifts.
-				case "tap": Touch(TouchPhase.Began, centre); Touch(TouchPhase.Moved, centre + new Vector2(2, 2)); Touch(TouchPhase.Ended, centre); break;
+				// A still tap: the finger lifts where it landed, with no move between.
+				case "tap": Touch(TouchPhase.Began, centre); Touch(TouchPhase.Ended, centre); break;
 				case "event": SendEvent(a[1], a[2]); Engine.Frame(); break;
 				case "show": Console.Write(Show()); break;
 				case "prefs": foreach (string p in PlayerPrefs.Dump()) Console.WriteLine(p); break;

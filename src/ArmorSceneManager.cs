@@ -60,7 +60,8 @@ public class ArmorSceneManager : MonoBehaviour {
 		if(Input.GetKeyDown(KeyCode.Escape)){
 			if(PlayerPrefs.GetInt("BackButton") == 1)
 			{
-				
+				// The exit is under way: later presses do nothing.
+				PlayerPrefs.SetInt("BackButton", 0);
 				OnClickBackButton();
 			}
 			else if(PlayerPrefs.GetInt("BackButton") == 2)

@@ -433,6 +433,11 @@ public class GameManager : MonoBehaviour
 
     public void OnClickContinueCheckPoint(int gemcount)
     {
+        // The first continue sets the hero alive, so a second tap during its delay does nothing.
+        if (!hero.isHeroDead)
+        {
+            return;
+        }
         hero.isGamePaused = true;
         hero.isHeroStoped = false;
         totGems = PlayerPrefs.GetInt("TotalGems");

@@ -1129,6 +1129,8 @@ public class HeroScript : MonoBehaviour {
 	}
 
 	void DelayHeroHide(){
+		// Hiding stops a lane change's coroutine, so the next one is let in here.
+		canLR = true;
 		gameObject.SetActive (false);      
 		transform.position = new Vector3 (0, 0, transform.position.z);
 

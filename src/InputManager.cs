@@ -67,7 +67,7 @@ public class InputManager : MonoBehaviour {
 			{
 				
 				firstPressPos = Input.GetTouch (0).position;
-				tapnow = false;
+				tapnow = true;
 				
 			}if(Input.GetTouch(0).phase == TouchPhase.Moved)
 			{
@@ -183,15 +183,15 @@ public class InputManager : MonoBehaviour {
 				else
 				{
 					
-					// A drag still inside the dead zone counts as a tap. Any swipe clears this,
-					// and so does a new touch.
-					tapnow = true;
+					// A drag still inside the dead zone counts as a tap, unless this touch has
+					// already swiped. A new touch starts as a tap.
+					tapnow = !isReady;
 				}
 			}
 			if(Input.GetTouch(0).phase == TouchPhase.Ended)
 			{
 				// A release over the pause button neither attacks nor clears isReady, so the next
-				// swipe stays blocked until a release elsewhere.
+				// swipe, and a tap that moves, stay blocked until a release elsewhere.
 				if(hero.myLevelUIManager.isPointerEnterPauseButton == false )
 				{
 					isReady = false;

@@ -32,6 +32,7 @@ public class InputScript : MonoBehaviour {
 				if(hero.isHeroStoped == false && hero.isGamePaused ==false)
 				{
 					SwipeTouch ();
+					SwipeMouse ();
 				}
 			}
 			else
@@ -39,6 +40,7 @@ public class InputScript : MonoBehaviour {
 				if(hero.isGamePaused ==false)
 				{
 					SwipeTouch ();
+					SwipeMouse ();
 				}
 			}
 	}

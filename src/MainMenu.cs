@@ -386,12 +386,12 @@ public class MainMenu : MonoBehaviour
 		PlayerPrefs.SetInt ("BackButton", 99);
 
 		// The Image is the dim backdrop. The child's Animator plays the "SOn" or "SOff" trigger to
-		// slide the panel in or out.
+		// slide the panel in or out; the panel is shown first, as an inactive Animator drops a trigger.
 		settingsPanel.GetComponent<Image> ().enabled = true;
+		settingsPanel.SetActive (true);
 		settingsPanel.transform.GetChild (0).GetComponent<Animator> ().SetTrigger ("SOn");
 
 		audiManager.PlayButtonSound ();
-		settingsPanel.SetActive (true);
 
 	}
 
@@ -414,10 +414,8 @@ public class MainMenu : MonoBehaviour
 
 		audiManager.PlayButtonSound ();
 		statsPanel.GetComponent<Image> ().enabled = true;
-		statsPanel.transform.GetChild (0).GetComponent<Animator> ().SetTrigger ("SOn");
-
-		audiManager.PlayButtonSound ();
 		statsPanel.SetActive (true);
+		statsPanel.transform.GetChild (0).GetComponent<Animator> ().SetTrigger ("SOn");
 	}
 
 	public void OnClickCloseMainMenuStatsPanel ()

@@ -630,7 +630,7 @@ public class MainMenuUIManager : MonoBehaviour
     {
         yield return new WaitForSeconds(0.5f);
         print("subchapNum = " + subchapNum);
-        AsyncOperation async = SceneManager.LoadSceneAsync(currentChapterName + 1);
+        AsyncOperation async = SceneManager.LoadSceneAsync(chapterName + 1);
         yield return async;
         loadingScreen.SetActive(false);
         SceneManager.LoadScene(chapterName + 1);

@@ -30,7 +30,7 @@ public class RewardGemScript : MonoBehaviour
 
    public void DelayCloseRewardpanel()
     {
-        Invoke("DelayCloseRewardpanel", 3f);
+        Invoke("CollectRewardGems", 3f);
     }
    void RandomGem()
     {

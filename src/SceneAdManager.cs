@@ -96,6 +96,8 @@ public class SceneAdManager : MonoBehaviour
             if (Time.time - startTime > 5)
             {
                 adfailed = true;
+                myUIManager.adRestrictPanel.SetActive(false);
+                myUIManager.watchVideoButton.interactable = true;
                 yield break;
             }
             yield return new WaitForSeconds(0.5f);

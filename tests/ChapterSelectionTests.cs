@@ -123,6 +123,14 @@ public class ChapterSelectionTests : GameTest
 	}
 
 	[Fact]
+	public void ASubChapterButtonLoadsTheOpenChaptersFirstLevel()
+	{
+		Start("ChapterSelection", () => Pref("HeroHealth", 10));
+		Run("wait 2", "click MainMenuUIManager.OnClickChapterButton 0", "wait 1", "click MainMenuUIManager.OnClickSubChapterButton 0", "wait 1");
+		Assert.Equal("J1", Scene);
+	}
+
+	[Fact]
 	public void WithNoLivesPlayOpensTheNoLivesPanelWhichCloses()
 	{
 		Start("ChapterSelection", () => LostLifeAgo(0, 1));

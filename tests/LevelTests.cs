@@ -143,7 +143,8 @@ public class LevelTests : GameTest
 	{
 		Play("J1", () => Pref("TotalGems", 50));
 		DieAfterCheckPoint();
-		Run("click LevelUIManager.OnClickOpenContinuePanel", "click GameManager.OnClickContinueCheckPoint 10", "wait 1.1");
+		// A second tap during the continue's delay takes nothing more.
+		Run("click LevelUIManager.OnClickOpenContinuePanel", "click GameManager.OnClickContinueCheckPoint 10", "click GameManager.OnClickContinueCheckPoint 10", "wait 1.1");
 		Assert.Equal(73, Z);
 		Assert.Equal("3", GM.checkpointCounterText.text);
 		Assert.Equal(40, Int("TotalGems"));

@@ -200,6 +200,14 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
+	public void TheDelayedCloseClosesTheRewardPanel()
+	{
+		Start("MainMenu", Returning);
+		Run("click RewardSetup.ClaimReward", "wait 0.1", "click RewardGemScript.DelayCloseRewardpanel", "wait 5");
+		Assert.False(Get<RewardGemScript>().panelRerward.activeSelf);
+	}
+
+	[Fact]
 	public void ReturningToTheMenuKeepsTheFirstMusic()
 	{
 		Start("MainMenu", Returning);

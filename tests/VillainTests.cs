@@ -148,6 +148,16 @@ public class VillainTests : GameTest
 	}
 
 	[Fact]
+	public void ALaneChangeThatTheCinematicCutsOffLeavesSteeringOn()
+	{
+		Play("J2");
+		Run("wait 6.5", "swipe left", "wait 0.3");
+		Assert.False(Shown("Hero"));
+		Run("event SwingHero RightCinematic1", "swipe right", "wait 0.5");
+		Assert.NotEqual(-2.2f, Hero.transform.position.x);
+	}
+
+	[Fact]
 	public void TheCameraTakesItsAngleFollowsShakesAndPlaysItsTriggers()
 	{
 		Play("J13");
