@@ -18,17 +18,15 @@ public class EndScene : MonoBehaviour
 		myGameManager = GameObject.FindGameObjectWithTag("GM").GetComponent<GameManager>();
 		mySceneName = SceneManager.GetActiveScene().name;
 
-		char temp1 = (char)mySceneName[0];
-		int len = mySceneName.Length;
-		string tempo = mySceneName.Substring(1, len - 1);
-		int num = System.Convert.ToInt32(tempo);
+		char chapterLetter = mySceneName[0];
+		int levelNumber = System.Convert.ToInt32(mySceneName.Substring(1));
 		// For example, "J12" gives subChapter 11 and mainChapter 0, "J25" gives mainChapter 1, and
 		// "M50" gives mainChapter 2.
-		subChapter = num - 1;
+		subChapter = levelNumber - 1;
 
-		if (temp1 == 'J')
+		if (chapterLetter == 'J')
 		{
-			if (num != 25)
+			if (levelNumber != 25)
 			{
 				mainChapter = 0;
 			}
@@ -37,9 +35,9 @@ public class EndScene : MonoBehaviour
 				mainChapter = 1;
 			}
 		}
-		else if (temp1 == 'M')
+		else if (chapterLetter == 'M')
 		{
-			if (num != 50)
+			if (levelNumber != 50)
 			{
 				mainChapter = 1;
 			}

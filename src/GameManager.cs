@@ -337,7 +337,7 @@ public class GameManager : MonoBehaviour
             parameters.Add("life", lifeManager.getAmountOfLives());
             parameters.Add("gems", PlayerPrefs.GetInt("TotalGems"));
             parameters.Add("gold", PlayerPrefs.GetInt("TotalCoins"));
-            parameters.Add("percentage", (int)Mathf.RoundToInt(hero.percentageRemainVal));
+            parameters.Add("percentage", Mathf.RoundToInt(hero.percentageRemainVal));
             Analytics.CustomEvent(eventName, parameters);
         }
     }
@@ -492,7 +492,7 @@ public class GameManager : MonoBehaviour
         parameters.Add("gems", PlayerPrefs.GetInt("TotalGems"));
         parameters.Add("gold", PlayerPrefs.GetInt("TotalCoins"));
         parameters.Add("conntinue_gems", val);
-        parameters.Add("percentage", (int)Mathf.RoundToInt(hero.percentageRemainVal));
+        parameters.Add("percentage", Mathf.RoundToInt(hero.percentageRemainVal));
         Analytics.CustomEvent(eventName, parameters);
 
         myMainCam.enabled = true;// added to fix camera 

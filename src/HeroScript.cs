@@ -1334,7 +1334,7 @@ public class HeroScript : MonoBehaviour {
 	void ThrowWeaponCreate()
 	{
 		for (int i = 0; i < knifes.Length; i++) {
-			knifes [i] = Instantiate (throwKnife) as GameObject;
+			knifes [i] = Instantiate (throwKnife);
 			knifes[i].SetActive(false);
 		}
 	}

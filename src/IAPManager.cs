@@ -378,9 +378,9 @@ public class IAPManager: MonoBehaviour, IStoreListener {
 
     public void GemsPurchase(int val)
     {
-        int totGoldCoins = PlayerPrefs.GetInt("TotalGems");
-        totGoldCoins += gemReqVal[val];
-        PlayerPrefs.SetInt("TotalGems", totGoldCoins);
+        int totGems = PlayerPrefs.GetInt("TotalGems");
+        totGems += gemReqVal[val];
+        PlayerPrefs.SetInt("TotalGems", totGems);
         armoryManager.totGems.text = PlayerPrefs.GetInt("TotalGems").ToString();
 
     }
@@ -392,9 +392,9 @@ public class IAPManager: MonoBehaviour, IStoreListener {
         }
         
 
-        int totGoldCoins = PlayerPrefs.GetInt("TotalGems");
-        totGoldCoins += val;
-        PlayerPrefs.SetInt("TotalGems", totGoldCoins);
+        int totGems = PlayerPrefs.GetInt("TotalGems");
+        totGems += val;
+        PlayerPrefs.SetInt("TotalGems", totGems);
 
 
         if (!isGameScene)

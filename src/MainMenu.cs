@@ -79,8 +79,8 @@ public class MainMenu : MonoBehaviour
 
 		LoadGameStats ();
 
-		UpdateAchievements ();
 		UpdateLeaderBoard ();
+		UpdateAchievements ();
 
 	}
 
@@ -89,7 +89,7 @@ public class MainMenu : MonoBehaviour
 	/// every launch is harmless. Thresholds are inclusive for distance, kills and 49 subchapters,
 	/// and strict for 11 and 24.
 	/// </summary>
-	void UpdateLeaderBoard ()
+	void UpdateAchievements ()
 	{
 		int distanceInFeet = PlayerPrefs.GetInt ("StatsTotalRunDistance");
 
@@ -150,7 +150,7 @@ public class MainMenu : MonoBehaviour
 	/// <summary>
 	/// Reports Subchapters + 1 to the leaderboard, so a player with no saved value reports 1.
 	/// </summary>
-	void UpdateAchievements ()
+	void UpdateLeaderBoard ()
 	{
 
 		int subChapter = PlayerPrefs.GetInt ("Subchapters");
@@ -189,17 +189,17 @@ public class MainMenu : MonoBehaviour
 	void GetBGMVal ()
 	{
 
-		float d = PlayerPrefs.GetFloat ("BGM", 1);
-		bgmSlider.value = d;
-		bgmManager.volume = d;
+		float volume = PlayerPrefs.GetFloat ("BGM", 1);
+		bgmSlider.value = volume;
+		bgmManager.volume = volume;
 	}
 
 	void GetSFXVal ()
 	{
 
-		float d = PlayerPrefs.GetFloat ("SFX", 1);
-		sfxSlider.value = d;
-		audioManager.SetSFXSound (d);
+		float volume = PlayerPrefs.GetFloat ("SFX", 1);
+		sfxSlider.value = volume;
+		audioManager.SetSFXSound (volume);
 	}
 
 	// Update is called once per frame

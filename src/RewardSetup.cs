@@ -12,7 +12,7 @@ public class RewardSetup : MonoBehaviour
     public Text endHourInfo;
     public Text[] RewDays;
     private int n;
-    private int h;
+    private int hourRewards;
     public int hours;
     private bool canClaim;
     private bool countTimer;
@@ -29,7 +29,7 @@ public class RewardSetup : MonoBehaviour
     void Awake()
     {          
         // Read in Awake so the button state is set before the first Update.
-        h = PlayerPrefs.GetInt("HourRewards", 0);
+        hourRewards = PlayerPrefs.GetInt("HourRewards", 0);
         SetHourlyReward();       
     }
 
@@ -42,7 +42,7 @@ public class RewardSetup : MonoBehaviour
     {
         Debug.Log(PlayerPrefs.GetInt("HourRewards").ToString());
         // 0 means nothing is pending, so the reward is claimable at once.
-        if(h == 0)
+        if(hourRewards == 0)
         {
             HourInfo.text = "Collect Reward";
             nextRewardText.SetActive(false);
@@ -57,7 +57,7 @@ public class RewardSetup : MonoBehaviour
             PlayerPrefs.GetString("RewardHour", string.Empty);
             PlayerPrefs.SetInt("HourRewards", 0);
             canClaim = true;
-        } else if(h != 0)
+        } else if(hourRewards != 0)
         {
             System.DateTime currDateTime = System.DateTime.Now.ToLocalTime();
             // Relies on RewardHour having been saved by ClaimReward together with HourRewards = 1.
@@ -68,7 +68,7 @@ public class RewardSetup : MonoBehaviour
             if (timeLeft.Hours <= -24 && timeLeft.Minutes <= 0 && timeLeft.Seconds <= 0)
             {
                 PlayerPrefs.SetInt("HourRewards", 0);
-                h = 0;
+                hourRewards = 0;
             }  
             
             // TimeSpan components share one sign, so all three at or below zero means the claim
@@ -153,9 +153,9 @@ public class RewardSetup : MonoBehaviour
         if(HourInfo.text == "Collect Reward")
         {
             nextRewardText.SetActive(true);
-            h = 0;
+            hourRewards = 0;
             countTimer = true;
-            if (h == 0 && canClaim)
+            if (hourRewards == 0 && canClaim)
             {
                 // The next claim is 24 hours from now, and the reminder at 86400 seconds fires at
                 // the same time.
